@@ -1,0 +1,102 @@
+using CalleTia;
+using System;
+
+namespace BellaVia
+{
+	[Serializable]
+	internal class ClsStudent : DocDocument
+	{
+		private string[] _StudentName;
+
+		private uint[] _Select;
+
+		public ClsStudent()
+		{
+			_StudentName = new string[45];
+			_Select = new uint[45];
+			for (int i = 0; i < 45; i++)
+			{
+				_StudentName[i] = "";
+				_Select[i] = 0u;
+			}
+		}
+
+		public string GetName(int myBan)
+		{
+			return _StudentName[myBan];
+		}
+
+		public void SetName(int myBan, string newName)
+		{
+			_StudentName[myBan] = newName.Trim();
+		}
+
+		public bool GetSex(int myBan)
+		{
+			if (_Select[myBan] % 10u == 0)
+			{
+				return false;
+			}
+			return true;
+		}
+
+		public void SetSex(int myBan, bool newBln)
+		{
+			uint num = _Select[myBan] / 10u;
+			if (newBln)
+			{
+				_Select[myBan] = num * 10u + 1;
+			}
+			else
+			{
+				_Select[myBan] = num * 10u;
+			}
+		}
+
+		public bool GetView1(int myBan)
+		{
+			if (_Select[myBan] / 10u % 10u == 0)
+			{
+				return false;
+			}
+			return true;
+		}
+
+		public void SetView1(int myBan, bool newBln)
+		{
+			uint num = _Select[myBan] / 100u;
+			uint num2 = _Select[myBan] % 10u;
+			if (newBln)
+			{
+				_Select[myBan] = num * 100 + 10 + num2;
+			}
+			else
+			{
+				_Select[myBan] = num * 100u + num2;
+			}
+		}
+
+		public bool GetView2(int myBan)
+		{
+			if (_Select[myBan] / 100u % 10u == 0)
+			{
+				return false;
+			}
+			return true;
+		}
+
+		public void SetView2(int myBan, bool newBln)
+		{
+			uint num = _Select[myBan] / 1000u;
+			uint num2 = _Select[myBan] % 100u;
+			if (newBln)
+			{
+				_Select[myBan] = num * 1000 + 100 + num2;
+			}
+			else
+			{
+				_Select[myBan] = num * 1000u + num2;
+			}
+		}
+	}
+}

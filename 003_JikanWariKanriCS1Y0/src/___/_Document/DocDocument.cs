@@ -1,0 +1,199 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using Microsoft.Win32;
+
+namespace BellaVia
+{
+    // 基本関数群(紫陽花, 向日葵他、それぞれのドキュメント)
+    // [Serializable]でバイナリシリアライズします
+    [Serializable()]
+    public class DocDocument
+    {
+        //パスワード保存のパス
+        private const string _regSyvovio = @"Software\Dorralia\Dorralia7";
+
+        // 初期値
+        protected const int _MaxAbc = 3;
+        protected const int _MaxGakki = 3;
+        protected const int _MaxKamoku = 9;
+        protected const int _MaxKanten = 3;
+        protected const int _MaxKeito = 20;
+        protected const int _MaxKetuDay = 5;
+        protected const int _MaxKetuRiyu = 30;  // 30種類に拡張しました。
+        protected const int _MaxKiso = 10;
+        protected const int _MaxKotobaHyoka = 405;
+        protected const int _MaxKotobaKamoku = 3;
+        protected const int _MaxKoza = 9;
+        protected const int _MaxKumi = 9;
+        protected const int _MaxKumiNin = 45;
+        protected const int _MaxKyoka = 19;
+        protected const int _MaxRuikei = 9;
+        protected const int _MaxShuketu = 6;
+        protected const int _MaxShiboKeito = 20;
+        protected const int _MaxTest = 15;
+
+        // 紫陽花/向日葵/櫻 パス控え
+        private string[] _FileName = new string[] { "", "", "", "" };
+        private string _FontName = "游ゴシック";
+
+
+        protected string GetFilePath(int myName)
+        {
+            RegistryKey syvovioKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
+            string myFilePath;
+            switch (myName)
+            {
+                case 1:
+                    myFilePath = syvovioKey.GetValue("AjisaiFilePath", System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)).ToString();
+                    break;
+                case 2:
+                    myFilePath = syvovioKey.GetValue("HimawariFilePath", System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)).ToString();
+                    break;
+                case 3:
+                    myFilePath = syvovioKey.GetValue("SakuraFilePath", System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)).ToString();
+                    break;
+                default:
+                    myFilePath = syvovioKey.GetValue("TukimisoFilePath", System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)).ToString();
+                    break;
+            }
+            syvovioKey.Close();
+            return myFilePath;
+        }
+        private void SetFilePath(int myName, string newFileName)
+        {
+            if (newFileName != "")
+            {
+                RegistryKey syvovioKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
+                switch (myName)
+                {
+                    case 1:
+                        syvovioKey.SetValue("AjisaiFilePath", Path.GetDirectoryName(newFileName));
+                        break;
+                    case 2:
+                        syvovioKey.SetValue("HimawariFilePath", Path.GetDirectoryName(newFileName));
+                        break;
+                    case 3:
+                        syvovioKey.SetValue("SakuraFilePath", Path.GetDirectoryName(newFileName));
+                        break;
+                    default:
+                        syvovioKey.SetValue("TukimisoFilePath", Path.GetDirectoryName(newFileName));
+                        break;
+
+                }
+                syvovioKey.Close();
+            }
+        }
+        protected string GetFileNameFull(int myName)
+        {
+            return _FileName[myName];
+        }
+        protected string GetFileName(int myName)
+        {
+            return _FileName[myName].Replace(GetFilePath(myName), "").TrimStart('\\');
+        }
+        protected void SetFileName(int myName, string newFileName)
+        {
+            _FileName[myName] = newFileName;
+            SetFilePath(myName, newFileName);
+        }
+
+        // パスワード
+        protected string PassSchool
+        {
+            get
+            {
+                RegistryKey syvovioKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
+                string myReg = syvovioKey.GetValue("School", "A").ToString();
+                syvovioKey.Close();
+                return myReg;
+            }
+            set
+            {
+                RegistryKey syvovioKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
+                syvovioKey.SetValue("School", value);
+                syvovioKey.Close();
+            }
+        }
+        protected string PassWord
+        {
+            get
+            {
+                RegistryKey syvovioKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
+                string myReg = syvovioKey.GetValue("Word", "1").ToString();
+                syvovioKey.Close();
+                return myReg;
+            }
+            set
+            {
+                RegistryKey syvovioKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
+                syvovioKey.SetValue("Word", value);
+                syvovioKey.Close();
+            }
+        }
+
+        // 表示するフォント名を渡す
+        public string GetFontName()
+        {
+            return _FontName;
+        }
+        public void SetFontName(string newFontName)
+        {
+            _FontName = newFontName;
+
+        }
+
+
+        // zipで保存
+        protected void OnFileZipSave(FileInfo info1, FileInfo info2)
+        {
+
+            using (FileStream inFile = new FileStream(info1.FullName, FileMode.Open, FileAccess.Read))
+            {
+                byte[] tmpbuff = new byte[inFile.Length];
+                inFile.Read(tmpbuff, 0, tmpbuff.Length);
+                if (inFile != Stream.Null) { inFile.Close(); }
+
+                using (FileStream outFile = new FileStream(info2.FullName, FileMode.Create))
+                {
+                    using (GZipStream outZip = new GZipStream(outFile, CompressionMode.Compress))
+                    {
+                        outZip.Write(tmpbuff, 0, tmpbuff.Length);
+                        if (outZip != Stream.Null) { outZip.Close(); }
+                    }
+                }
+            }
+        }
+
+
+        //ファイル展開
+        protected void OnFileZipOpen(FileInfo info1, FileInfo info2)
+        {
+            using (FileStream inFile = new FileStream(info2.FullName, FileMode.Open, FileAccess.Read))
+            {
+                using (GZipStream inZip = new GZipStream(inFile, CompressionMode.Decompress))
+                {
+                    using (FileStream outFile = new FileStream(info1.FullName, FileMode.Create, FileAccess.Write))
+                    {
+                        byte[] tmpMemories = new byte[1024];
+                        while (true)
+                        {
+                            int i = inZip.Read(tmpMemories, 0, tmpMemories.Length);
+                            if (i == 0)
+                            {
+                                break;
+                            }
+
+                            outFile.Write(tmpMemories, 0, i);
+                        }
+                        if (outFile != Stream.Null) { outFile.Close(); }
+                    }
+                    if (inZip != Stream.Null) { inZip.Close(); }
+
+                }
+            }
+        }
+
+    }
+
+}
