@@ -1,4 +1,5 @@
 using System;
+using CalleTia;
 using System.IO;
 using System.Windows.Forms;
 using System.Runtime.Serialization;

@@ -1,4 +1,5 @@
 using System;
+using CalleTia;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
