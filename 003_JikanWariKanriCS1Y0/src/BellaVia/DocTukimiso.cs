@@ -652,6 +652,7 @@ namespace BellaVia
             {
                 Cursor.Current = Cursors.WaitCursor;
                 String fileName = sfd.FileName;
+                this.SetFileName(0, fileName);
                 if (File.Exists(fileName))
                 {
                     String tmpFile = System.IO.Path.ChangeExtension(fileName, "$t7");
