@@ -62,7 +62,7 @@ namespace BellaVia
         }
         private void SetFilePath(int myName, string newFileName)
         {
-            if (newFileName != "")
+            if (Path.IsPathRooted(newFileName))
             {
                 RegistryKey syvovioKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
                 switch (myName)
