@@ -14,21 +14,19 @@ namespace Tests
     sealed class Dialogs : IDisposable
     {
         readonly Queue<string> _files;
-        readonly string _school, _pass;
+        /// <summary>What frmPass is given.</summary>
+        public string School, Pass;
         readonly Timer _timer = new Timer { Interval = 50 };
         public readonly List<string> Captions = new List<string>();
         public readonly HashSet<string> Seen = new HashSet<string>();
+        readonly HashSet<Form> _answered = new HashSet<Form>();
 
-        public Dialogs(string school, string pass, params string[] files)
+        public Dialogs(params string[] files)
         {
-            _school = school;
-            _pass = pass;
             _files = new Queue<string>(files);
             _timer.Tick += OnTick;
             _timer.Start();
         }
-
-        public Dialogs(params string[] files) : this(null, null, files) { }
 
         static IEnumerable<Control> All(Control parent) =>
             parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
@@ -38,7 +36,7 @@ namespace Tests
             var forms = Application.OpenForms.Cast<Form>().ToList();
             Seen.UnionWith(forms.Select(f => f.GetType().Name));
             Form top = forms.LastOrDefault(f => f.Visible);
-            if (top == null) return;
+            if (top == null || !_answered.Add(top)) return;
             var controls = All(top).ToList();
             Button ok;
             switch (top.GetType().Name)
@@ -52,8 +50,8 @@ namespace Tests
                     ok = controls.OfType<Button>().First(b => b.Text == "OK");
                     break;
                 case "frmPass":
-                    controls.First(c => c.Name == "txtSchool").Text = _school;
-                    controls.First(c => c.Name == "txtPass").Text = _pass;
+                    controls.First(c => c.Name == "txtSchool").Text = School;
+                    controls.First(c => c.Name == "txtPass").Text = Pass;
                     ok = (Button)controls.First(c => c.Name == "btnOK");
                     break;
                 default:
