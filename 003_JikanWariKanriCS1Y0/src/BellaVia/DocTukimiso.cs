@@ -222,13 +222,13 @@ namespace BellaVia
                             }
                             for (int m = 0; m < 3; m++)
                             {
-                                this._CKamoku[k, l].SetKamokuName(m, docTukimiso.GetKamokuName(k, l, m));
-                                this._CKamoku[k, l].SetShinroName(m, docTukimiso.GetShinroName(k, l, m));
+                                this._CKamoku[k, l].SetKamokuName(m, docTukimiso.GetKamokuName(k, l, m + 1));
+                                this._CKamoku[k, l].SetShinroName(m, docTukimiso.GetShinroName(k, l, m + 1));
                                 for (int n = 0; n < 3; n++)
                                 {
                                     for (int o = 0; o < 9; o++)
                                     {
-                                        this._CKamoku[k, l].SetJikan(m, o, n, docTukimiso.GetKamokuJikan(k, l, m, o, n));
+                                        this._CKamoku[k, l].SetJikan(m, o, n, docTukimiso.GetKamokuJikan(k, l, m + 1, o, n));
                                         this._CKamoku[k, l].SetKozaId(o, m, docTukimiso.GetKamokuKozaId(k, l, o, m + 1));
                                         for (int p = 0; p < 45; p++)
                                         {
@@ -241,13 +241,13 @@ namespace BellaVia
                                             {
                                                 this._CKamoku[k, l].SetHyoka(m, n, o * 45 + p, docTukimiso.GetKamokuHyoka(k, l, m + 1, n, o * 45 + p), i2);
                                             }
-                                            this._CKamoku[k, l].SetKekka(m, n, o * 45 + p, docTukimiso.GetKamokuKekka(k, l, n, o * 45 + p, m));
+                                            this._CKamoku[k, l].SetKekka(m, n, o * 45 + p, docTukimiso.GetKamokuKekka(k, l, n, o * 45 + p, m + 1));
                                         }
                                     }
                                 }
                                 for (int o = 0; o < 9; o++)
                                 {
-                                    this._CKamoku[k, l].SetKamokuTanni(m, o, docTukimiso.GetKamokuTanni(k, l, o, m));
+                                    this._CKamoku[k, l].SetKamokuTanni(m, o, docTukimiso.GetKamokuTanni(k, l, o, m + 1));
                                     for (int p = 0; p < 45; p++)
                                     {
                                         for (int q = 0; q < 45; q++)
@@ -410,8 +410,8 @@ namespace BellaVia
                         for (int l = 0; l < 9; l++)
                         {
                             this._CKamoku[k, l] = new BellaVia.ClsKamoku();
-                            this._CKamoku[k, l].SetKamokuName(docTukimiso.GetKamokuName(k, l, 0));
-                            this._CKamoku[k, l].SetShinroName(docTukimiso.GetShinroName(k, l, 0));
+                            this._CKamoku[k, l].SetKamokuName(docTukimiso.GetKamokuName(k, l));
+                            this._CKamoku[k, l].SetShinroName(docTukimiso.GetShinroName(k, l));
                             for (int m = 0; m < 9; m++)
                             {
                                 this._CKamoku[k, l].SetKozaName(m, docTukimiso.GetKamokuKozaName(k, l, m));
