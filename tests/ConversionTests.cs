@@ -52,7 +52,7 @@ namespace Tests
                 f.Serialize(zip, students);
                 f.Serialize(zip, new[] { 10, 10, 20, 10 });
                 f.Serialize(zip, new PaperSize("CustomA4", 210, 297));
-                f.Serialize(zip, "游ゴシック");
+                f.Serialize(zip, "MS 明朝");
             }
             return path;
         }
@@ -125,6 +125,7 @@ namespace Tests
             using (new Dialogs { School = School, Pass = Word })
                 Assert.True(doc.OnFileOpenTukimiso6(path));
             AssertConverted(doc, "国語総合", "国総A", "国総B");
+            Assert.Equal("MS 明朝", doc.GetFontName());
             Assert.Equal(Path.ChangeExtension(path, "gt7"), doc.FileName);
 
             using (var d = new Dialogs { School = School, Pass = "X" })

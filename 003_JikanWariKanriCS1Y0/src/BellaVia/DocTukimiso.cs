@@ -357,7 +357,7 @@ namespace BellaVia
                         this._CGakunen.SetRuikeiId(l, docTukimiso.GetRuikeiId(l));
                         this._CGakunen.SetRuikeiName(l, docTukimiso.GetRuikeiNameId(l));
                     }
-                    this._CGakunen.SetFontName(((WelveRel.docDocument)docTukimiso).GetFontName());
+                    this.SetFontName(((WelveRel.docDocument)docTukimiso).GetFontName());
                     for (int m = 0; m < 9; m++)
                     {
                         this._CHome[m] = new BellaVia.ClsHomeRoom();
