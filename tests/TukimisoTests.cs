@@ -53,7 +53,8 @@ namespace Tests
         {
             string path = _saved.Copy();
             var doc = new DocTukimiso();
-            Assert.True(doc.OnFileOpenTukimiso7(path));
+            using (new Dialogs(path))
+                Assert.True(doc.OnFileOpenTukimiso());
             Assert.Equal("山田太郎", doc.GetStudentName(0, 0));
             Assert.Equal(1, doc.Gakunen);
             Assert.Equal(2026, doc.Nendo);
