@@ -74,7 +74,7 @@ namespace Tests
             Assert.Equal(2, grade.GetKamokuKekka(3, 0, 0, 0, 0));
             Assert.Equal(35, grade.GetKamokuJikan(3, 0, 0, 0, 0));
             Assert.Equal(0, grade.GetKamokuSoten(3, 1, 0, 5, 0));
-            Assert.False((File.GetAttributes(path) & FileAttributes.ReadOnly) != 0);
+            Assert.False(Grade.ReadOnly(path));
         }
 
         [Fact]
@@ -177,7 +177,7 @@ namespace Tests
                 finally { registry.RegPassWord = Grade.Word; }
                 Assert.Equal(expected, d.Captions);
             }
-            Assert.False((File.GetAttributes(path) & FileAttributes.ReadOnly) != 0);
+            Assert.False(Grade.ReadOnly(path));
         }
     }
 }

@@ -11,6 +11,9 @@ namespace Tests
         public static string NewDir() =>
             Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "bellavia-tests", Path.GetRandomFileName())).FullName;
 
+        /// <summary>Whether a file is locked as in use.</summary>
+        public static bool ReadOnly(string path) => (File.GetAttributes(path) & FileAttributes.ReadOnly) != 0;
+
         /// <summary>A 月見草7 document for grade 2 (Gakunen 1) with a student, a subject and a test name, under the registry's passwords.</summary>
         public static DocTukimiso New()
         {

@@ -8,13 +8,12 @@ namespace Tests
     /// <summary>One 月見草7 file saved through the Save dialog, shared by the tests that open it.</summary>
     public class SavedGrade
     {
-        public readonly DocTukimiso Doc = Grade.New();
         public readonly string Path = System.IO.Path.Combine(Grade.NewDir(), "grade.gt7");
 
         public SavedGrade()
         {
             using (new Dialogs(Path))
-                Assert.True(Doc.OnFileSaveTukimiso(false));
+                Assert.True(Grade.New().OnFileSaveTukimiso(false));
         }
 
         /// <summary>A copy of the saved file in a folder of its own.</summary>
@@ -22,7 +21,6 @@ namespace Tests
         {
             string copy = System.IO.Path.Combine(Grade.NewDir(), "grade.gt7");
             File.Copy(Path, copy);
-            File.SetAttributes(copy, FileAttributes.Normal);
             return copy;
         }
     }
@@ -31,8 +29,6 @@ namespace Tests
     {
         readonly SavedGrade _saved;
         public TukimisoTests(SavedGrade saved) { _saved = saved; }
-
-        static bool ReadOnly(string path) => (File.GetAttributes(path) & FileAttributes.ReadOnly) != 0;
 
         [Fact]
         public void SavingOverTheFileKeepsTheOldOneAndLocksTheNewWhenAsked()
@@ -43,9 +39,9 @@ namespace Tests
                 Assert.True(doc.OnFileSaveTukimiso(true));
             Assert.True(File.Exists(System.IO.Path.ChangeExtension(path, "$t7")));
             Assert.Equal(path, doc.FileName);
-            Assert.True(ReadOnly(path));
+            Assert.True(Grade.ReadOnly(path));
             doc.OnFileYomitori(false);
-            Assert.False(ReadOnly(path));
+            Assert.False(Grade.ReadOnly(path));
         }
 
         [Fact]
@@ -83,7 +79,7 @@ namespace Tests
                 }
             }
             finally { doc.RegPassWord = Grade.Word; }
-            Assert.False(ReadOnly(path));
+            Assert.False(Grade.ReadOnly(path));
         }
 
         [Fact]
@@ -133,7 +129,7 @@ namespace Tests
             Assert.Equal(0, doc.GetTestData(0, 5));
             Assert.Equal(0, doc.GetKamokuTanni(3, 0, 0, 0));
             Assert.Equal("NewData", doc.FileName);
-            Assert.False(ReadOnly(path));
+            Assert.False(Grade.ReadOnly(path));
             string newYear = System.IO.Path.Combine(Grade.NewDir(), "grade2027.gt7");
             using (new Dialogs(newYear))
                 Assert.True(doc.OnFileSaveTukimiso(false));
