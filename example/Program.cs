@@ -9,7 +9,7 @@ static class Program
     [STAThread]
     static void Main()
     {
-        const int kyoka = 3, kamoku = 0, kumi = 0, ban = 0, test = 5;
+        const int kyoka = 3, kamoku = 0, kumi = 0, ban = 0, test = 5, score = 80;
 
         var grade = new DocTukimiso();
         grade.RegPassSchool = "第一高校";
@@ -26,9 +26,9 @@ static class Program
         Console.WriteLine("書き出した紫陽花7ファイルを開きます");
         if (!subject.OnFileOpenAjisai()) return;
         subject.SetKamokuSentaku(kumi * 45 + ban, true);
-        subject.SetKamokuSoten(0, test, kumi * 45 + ban, 1, 80);
+        subject.SetKamokuSoten(0, test, kumi * 45 + ban, 1, score);
         subject.OnFileSaveAjisai(false);
-        Console.WriteLine(subject.GetStudentName(kumi, ban) + " の " + subject.GetTestName(test, true) + " に 80 点を入力して保存しました");
+        Console.WriteLine(subject.GetStudentName(kumi, ban) + " の " + subject.GetTestName(test, true) + " に " + score + " 点を入力して保存しました");
 
         Console.WriteLine("紫陽花7ファイルを読み込みます");
         grade.OnFileOpenAjisai(kyoka, kamoku);
