@@ -153,9 +153,11 @@ namespace Tests
 
             old.Folder = 2;
             old.MarginX = 1;
+            old.MarginY = 1.5f;
             var again = new CalleTia.docTukimiso();
             Assert.Equal(2, again.Folder);
-            Assert.Equal(2.54f, again.MarginX);
+            Assert.Equal(1f, again.MarginX);
+            Assert.Equal(1.5f, again.MarginY);
         }
 
         [Fact]

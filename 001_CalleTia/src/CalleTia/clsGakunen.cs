@@ -187,7 +187,7 @@ namespace CalleTia
                 rk = rk.CreateSubKey(@"Software\Dorralia\Dorralia5");
                 float Ret = Convert.ToSingle(rk.GetValue("MarginX", "0"));
                 rk.Close();
-                return Ret*2.54f;
+                return Ret;
             }
             set
             {
@@ -207,7 +207,7 @@ namespace CalleTia
                 rk = rk.CreateSubKey(@"Software\Dorralia\Dorralia5");
                 float Ret = Convert.ToSingle(rk.GetValue("MarginY", "0"));
                 rk.Close();
-                return Ret*2.54f;
+                return Ret;
             }
             set
             {
