@@ -530,7 +530,7 @@ namespace BellaVia
                 this.OnFileYomitori(myFileName, true);
                 using (Stream stream = File.OpenRead(tmpFile.FullName))
                 {
-                    IFormatter formatter = new BinaryFormatter();
+                    IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
                     this._CGakunen = (ClsGakunen)formatter.Deserialize(stream);
                     this._CKyomu = (ClsKyomu)formatter.Deserialize(stream);
                     this._CShinro = (ClsShinro)formatter.Deserialize(stream);
@@ -588,7 +588,7 @@ namespace BellaVia
                 this.OnFileYomitori(myFileName, true);
                 using (Stream stream = File.OpenRead(tmpFile.FullName))
                 {
-                    IFormatter formatter = new BinaryFormatter();
+                    IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
                     this._CGakunen = (ClsGakunen)formatter.Deserialize(stream);
                     this._CKyomu = (ClsKyomu)formatter.Deserialize(stream);
                     this._CShinro = (ClsShinro)formatter.Deserialize(stream);
@@ -726,7 +726,7 @@ namespace BellaVia
                     this.SetFileName(2, fileName);
                     using (Stream stream = File.OpenRead(tmpFile.FullName))
                     {
-                        IFormatter formatter = new BinaryFormatter();
+                        IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
                         Int32 tmpId = (Int32)formatter.Deserialize(stream);
                         ClsGakunen myGakunen = (ClsGakunen)formatter.Deserialize(stream);
                         if ((tmpId == myKumi) && (myGakunen.Gakunen == this._CGakunen.Gakunen))
@@ -831,7 +831,7 @@ namespace BellaVia
                     this.SetFileName(1, fileName);
                     using (Stream stream = File.OpenRead(tmpFile.FullName))
                     {
-                        IFormatter formatter = new BinaryFormatter();
+                        IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
                         Int32 tmpKyoka = (Int32)formatter.Deserialize(stream);
                         Int32 tmpKamoku = (Int32)formatter.Deserialize(stream);
                         if ((tmpKyoka == myKyokaId) && (tmpKamoku == myKamokuId))

@@ -107,7 +107,7 @@ namespace BellaVia // 写楽/◇Document
                     // おまじない
                     using (FileStream fs = File.OpenRead(myInfo.FullName))
                     {
-                        IFormatter formatter = new BinaryFormatter();
+                        IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
                         // バイナリデータを読み込む
                         _KyokaId = (int)formatter.Deserialize(fs);
                         _KamokuId = (int)formatter.Deserialize(fs);

@@ -115,7 +115,7 @@ namespace CalleTia
 
                         if (stream != null)
                         {
-                            IFormatter formatter = new BinaryFormatter();
+                            IFormatter formatter = new BinaryFormatter { Binder = new BellaVia.DocBinder() };
                             _CGakunen = (clsGakunen)formatter.Deserialize(stream);
                             _CKyomu = (clsKyomu)formatter.Deserialize(stream);
                             _CShinro = (clsShinro)formatter.Deserialize(stream);
@@ -229,7 +229,7 @@ namespace CalleTia
 
                         if (stream != null)
                         {
-                            IFormatter formatter = new BinaryFormatter();
+                            IFormatter formatter = new BinaryFormatter { Binder = new BellaVia.DocBinder() };
                             _CGakunen = (clsGakunen)formatter.Deserialize(stream);
                             _CKyomu = (clsKyomu)formatter.Deserialize(stream);
                             _CShinro = (clsShinro)formatter.Deserialize(stream);

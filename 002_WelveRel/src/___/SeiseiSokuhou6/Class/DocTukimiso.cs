@@ -79,7 +79,7 @@ namespace WelveRel {
             OnFileYomitori(myFileName, true);
 
             using (Stream stream = File.OpenRead(fi.FullName)) {
-               IFormatter formatter = new BinaryFormatter();
+               IFormatter formatter = new BinaryFormatter { Binder = new BellaVia.DocBinder() };
                _CGakunen = (clsGakunen)formatter.Deserialize(stream);
                _CKyomu = (clsKyomu)formatter.Deserialize(stream);
                _CShinro = (clsShinro)formatter.Deserialize(stream);
@@ -152,7 +152,7 @@ namespace WelveRel {
             OnFileYomitori(myFileName, true);
 
             using (Stream stream = File.OpenRead(fi.FullName)) {
-               IFormatter formatter = new BinaryFormatter();
+               IFormatter formatter = new BinaryFormatter { Binder = new BellaVia.DocBinder() };
                _CGakunen = (clsGakunen)formatter.Deserialize(stream);
                _CKyomu = (clsKyomu)formatter.Deserialize(stream);
                _CShinro = (clsShinro)formatter.Deserialize(stream);

@@ -66,7 +66,7 @@ namespace BellaVia
                     using (Stream TempFile = File.OpenRead(mytmp.FullName))
                     {
                         //フォーマッタを作る
-                        System.Runtime.Serialization.IFormatter formatter = new BinaryFormatter();
+                        System.Runtime.Serialization.IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
                         //ファイルから、順次読み込みます
                         this._Kumi = (int)formatter.Deserialize(TempFile);
                         this._CGakunen = (ClsGakunen)formatter.Deserialize(TempFile);

@@ -74,7 +74,7 @@ namespace BellaVia
                 using (Stream TempFile = File.OpenRead(mytmp.FullName))
                 {
                     //フォーマッタを作る
-                    System.Runtime.Serialization.IFormatter formatter = new BinaryFormatter();
+                    System.Runtime.Serialization.IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
                     //ファイルから、順次読み込みます
                     int myKumi = (int)formatter.Deserialize(TempFile);
                     ClsGakunen myGakunen = (ClsGakunen)formatter.Deserialize(TempFile);
