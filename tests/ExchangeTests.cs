@@ -17,6 +17,15 @@ namespace Tests
             return path;
         }
 
+        /// <summary>A file exported by another school's grade, under that school's password.</summary>
+        static string Foreign(string name, Action<DocTukimiso> export)
+        {
+            var other = Grade.New();
+            other.RegPassWord = "X";
+            try { return Export(name, () => export(other)); }
+            finally { other.RegPassWord = Grade.Word; }
+        }
+
         /// <summary>The subject teacher's round: 数学I's file exported, opened through the dialog, entered, saved.</summary>
         static string SubjectFile(DocTukimiso grade, Action<DocAjisai> enter)
         {
@@ -62,11 +71,13 @@ namespace Tests
             });
             Assert.True(File.Exists(Path.ChangeExtension(path, "$a7")));
 
-            using (var d = new Dialogs(path, path))
+            string foreign = Foreign("x.ga7", other => other.OnFileSaveAjisai(3, 0));
+            using (var d = new Dialogs(path, path, foreign))
             {
                 grade.OnFileOpenAjisai(3, 0);
                 grade.OnFileOpenAjisai(3, 1);
-                Assert.Equal(new[] { "FileNotFoundException", "パスワードエラー" }, d.Captions);
+                grade.OnFileOpenAjisai(3, 0);
+                Assert.Equal(new[] { "FileNotFoundException", "パスワードエラー", "パスワードエラー" }, d.Captions);
             }
             Assert.Equal(78, grade.GetKamokuSoten(3, 0, 0, 5, 0));
             Assert.Equal(4, grade.GetKamokuHyoka(3, 0, 0, 0, 0));
@@ -119,11 +130,13 @@ namespace Tests
             string path = ClassFile(grade);
             Assert.True(File.Exists(Path.ChangeExtension(path, "$h7")));
 
-            using (var d = new Dialogs(path, path))
+            string foreign = Foreign("x.gh7", other => other.OnFileSaveHimawari(0));
+            using (var d = new Dialogs(path, path, foreign))
             {
                 grade.OnFileOpenHimawari(0);
                 grade.OnFileOpenHimawari(1);
-                Assert.Equal(new[] { "FileNotFoundException", "パスワードエラー" }, d.Captions);
+                grade.OnFileOpenHimawari(0);
+                Assert.Equal(new[] { "FileNotFoundException", "パスワードエラー", "パスワードエラー" }, d.Captions);
             }
             Assert.Equal(70, grade.GetHomeNichi(0, 0, 0, 0));
             Assert.Equal("よく頑張った", grade.GetHomeComment(0, 0, 0, 0));

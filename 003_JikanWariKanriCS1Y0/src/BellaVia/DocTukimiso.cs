@@ -731,7 +731,7 @@ namespace BellaVia
                         ClsGakunen myGakunen = (ClsGakunen)formatter.Deserialize(stream);
                         if ((tmpId == myKumi) && (myGakunen.Gakunen == this._CGakunen.Gakunen))
                         {
-                            if ((this._CGakunen.FilePassSchool == PassSchool) && (this._CGakunen.FilePassWord == PassWord))
+                            if ((myGakunen.FilePassSchool == PassSchool) && (myGakunen.FilePassWord == PassWord))
                             {
                                 this._CHome[myKumi] = (ClsHomeRoom)formatter.Deserialize(stream);
                                 this._CSogo[myKumi] = (ClsSogoJikan)formatter.Deserialize(stream);
@@ -836,8 +836,8 @@ namespace BellaVia
                         Int32 tmpKamoku = (Int32)formatter.Deserialize(stream);
                         if ((tmpKyoka == myKyokaId) && (tmpKamoku == myKamokuId))
                         {
-                            formatter.Deserialize(stream);
-                            if ((this._CGakunen.FilePassSchool == PassSchool) && (this._CGakunen.FilePassWord == PassWord))
+                            ClsGakunen myGakunen = (ClsGakunen)formatter.Deserialize(stream);
+                            if ((myGakunen.FilePassSchool == PassSchool) && (myGakunen.FilePassWord == PassWord))
                             {
                                 this._CKamoku[myKyokaId, myKamokuId] = (ClsKamoku)formatter.Deserialize(stream);
                                 MessageBox.Show("正常に紫陽花7ファイル\r\n" + this._CKamoku[myKyokaId, myKamokuId].GetKamokuName(0) + "\r\nを読み込みました", "FileNotFoundException", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
