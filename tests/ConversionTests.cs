@@ -2,6 +2,7 @@ using System;
 using System.Drawing.Printing;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using BellaVia;
@@ -108,13 +109,24 @@ namespace Tests
         [Fact]
         public void OldFile6IsReadThroughThePasswordDialog()
         {
+            string path = Gt6();
             var old = new WelveRel.DocTukimiso();
             using (new Dialogs { School = School, Pass = Word })
-                Assert.True(old.OnFileOpenTukimiso6(Gt6()));
+                Assert.True(old.OnFileOpenTukimiso6(path));
             Assert.Equal("国語総合", old.GetKamokuName(0, 0));
             Assert.Equal("国総B", old.GetKamokuName(0, 0, 1));
             Assert.Equal(2, old.GetKamokuTanni(0, 0, 0, 1));
             Assert.Equal("佐藤一郎", old.GetStudentName(0, 0));
+
+            var refused = new WelveRel.DocTukimiso();
+            using (var d = new Dialogs { School = School, Pass = "X" })
+            {
+                Assert.False(refused.OnFileOpenTukimiso6(path));
+                Assert.False(refused.OnFileOpenTukimiso6(Grade.Broken("b.gt6")));
+                Assert.Equal(new[] { "パスワードエラー", "ファイルエラー" }, d.Captions);
+            }
+            Assert.NotEqual("国語総合", refused.GetKamokuName(0, 0));
+            Assert.False(Grade.ReadOnly(path));
         }
 
         [Fact]
@@ -138,8 +150,9 @@ namespace Tests
         [Fact]
         public void OldFile5IsReadAndChangedWithItsSettingsInTheRegistry()
         {
+            string path = Gt5();
             var old = new CalleTia.docTukimiso();
-            using (var d = new Dialogs(Gt5()) { School = School, Pass = Word })
+            using (var d = new Dialogs(path) { School = School, Pass = Word })
             {
                 Assert.True(old.OnFileOpenTukimiso());
                 Assert.Contains("frmAnime", d.Seen);
@@ -158,6 +171,18 @@ namespace Tests
             Assert.Equal(2, again.Folder);
             Assert.Equal(1f, again.MarginX);
             Assert.Equal(1.5f, again.MarginY);
+
+            string cut = Path.Combine(Grade.NewDir(), "cut.gt5");
+            byte[] whole = File.ReadAllBytes(path);
+            File.WriteAllBytes(cut, whole.Take(whole.Length / 2).ToArray());
+            using (var d = new Dialogs { School = School, Pass = "X" })
+            {
+                Assert.False(again.OnFileOpenTukimiso5(path));
+                Assert.False(again.OnFileOpenTukimiso5(cut));
+                Assert.Equal(new[] { "パスワードエラー", "SerializationException" }, d.Captions);
+            }
+            Assert.NotEqual("数学I", again.GetKamokuName(0, 0, 0));
+            Assert.False(Grade.ReadOnly(cut));
         }
 
         [Fact]

@@ -72,12 +72,13 @@ namespace Tests
             Assert.True(File.Exists(Path.ChangeExtension(path, "$a7")));
 
             string foreign = Foreign("x.ga7", other => other.OnFileSaveAjisai(3, 0));
-            using (var d = new Dialogs(path, path, foreign))
+            using (var d = new Dialogs(path, path, foreign, Grade.Broken("b.ga7")))
             {
                 grade.OnFileOpenAjisai(3, 0);
                 grade.OnFileOpenAjisai(3, 1);
                 grade.OnFileOpenAjisai(3, 0);
-                Assert.Equal(new[] { "FileNotFoundException", "パスワードエラー", "パスワードエラー" }, d.Captions);
+                grade.OnFileOpenAjisai(3, 0);
+                Assert.Equal(new[] { "FileNotFoundException", "パスワードエラー", "パスワードエラー", "ファイルエラー" }, d.Captions);
             }
             Assert.Equal(78, grade.GetKamokuSoten(3, 0, 0, 5, 0));
             Assert.Equal(4, grade.GetKamokuHyoka(3, 0, 0, 0, 0));
@@ -131,12 +132,13 @@ namespace Tests
             Assert.True(File.Exists(Path.ChangeExtension(path, "$h7")));
 
             string foreign = Foreign("x.gh7", other => other.OnFileSaveHimawari(0));
-            using (var d = new Dialogs(path, path, foreign))
+            using (var d = new Dialogs(path, path, foreign, Grade.Broken("b.gh7")))
             {
                 grade.OnFileOpenHimawari(0);
                 grade.OnFileOpenHimawari(1);
                 grade.OnFileOpenHimawari(0);
-                Assert.Equal(new[] { "FileNotFoundException", "パスワードエラー", "パスワードエラー" }, d.Captions);
+                grade.OnFileOpenHimawari(0);
+                Assert.Equal(new[] { "FileNotFoundException", "パスワードエラー", "パスワードエラー", "ファイルエラー" }, d.Captions);
             }
             Assert.Equal(70, grade.GetHomeNichi(0, 0, 0, 0));
             Assert.Equal("よく頑張った", grade.GetHomeComment(0, 0, 0, 0));
@@ -167,14 +169,16 @@ namespace Tests
         public void TeachersDocumentsRefuseAFileInUseAWrongExtensionAndAWrongPassword()
         {
             var grade = Grade.New();
-            Refusals(Export("a.ga7", () => grade.OnFileSaveAjisai(3, 0)), p => new DocAjisai().OnFileOpenAjisai(p));
-            Refusals(Export("h.gh7", () => grade.OnFileSaveHimawari(0)), p => new DocHimawari().OnFileOpenHimawari(p));
+            Refusals(Export("a.ga7", () => grade.OnFileSaveAjisai(3, 0)), p => { var a = new DocAjisai(); return a.OnFileOpenAjisai(p) || a.GetkamokuName() == "数学I"; });
+            Refusals(Export("h.gh7", () => grade.OnFileSaveHimawari(0)), p => { var h = new DocHimawari(); return h.OnFileOpenHimawari(p) || h.Gakunen == 1; });
             Refusals(Export("k.gh7", () => grade.OnFileSaveHimawari(0)), p => { var s = new DocSakura { Gakunen = 1 }; s.OnFileOpenHimawari(p); return s.GetStudentName(0, 0) != ""; }, inUse: false);
         }
 
+        /// <summary>open says whether the file was opened or its records taken.</summary>
         static void Refusals(string path, Func<string, bool> open, bool inUse = true)
         {
-            var expected = inUse ? new[] { "成績処理中のファイルを開こうとしています", "不正なファイル形式", "パスワードエラー" } : new[] { "不正なファイル形式", "パスワードエラー" };
+            var expected = inUse ? new[] { "成績処理中のファイルを開こうとしています", "不正なファイル形式", "パスワードエラー", "ファイルエラー" } : new[] { "不正なファイル形式", "パスワードエラー", "ファイルエラー" };
+            string broken = Grade.Broken("b" + Path.GetExtension(path));
             var registry = new DocHimawari();
             using (var d = new Dialogs())
             {
@@ -188,9 +192,11 @@ namespace Tests
                 registry.RegPassWord = "X";
                 try { Assert.False(open(path)); }
                 finally { registry.RegPassWord = Grade.Word; }
+                Assert.False(open(broken));
                 Assert.Equal(expected, d.Captions);
             }
             Assert.False(Grade.ReadOnly(path));
+            Assert.False(Grade.ReadOnly(broken));
         }
     }
 }

@@ -11,6 +11,14 @@ namespace Tests
         public static string NewDir() =>
             Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "bellavia-tests", Path.GetRandomFileName())).FullName;
 
+        /// <summary>A damaged file of the given name, in a folder of its own.</summary>
+        public static string Broken(string name)
+        {
+            string path = Path.Combine(NewDir(), name);
+            File.WriteAllText(path, "broken");
+            return path;
+        }
+
         /// <summary>Whether a file is locked as in use.</summary>
         public static bool ReadOnly(string path) => (File.GetAttributes(path) & FileAttributes.ReadOnly) != 0;
 

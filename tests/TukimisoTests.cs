@@ -65,18 +65,23 @@ namespace Tests
                 string text = System.IO.Path.ChangeExtension(path, "txt");
                 File.WriteAllText(text, "");
                 Assert.False(new DocTukimiso().OnFileOpenTukimiso7(text));
-                Assert.Equal(new[] { "成績処理中のファイルを開こうとしています", "不正なファイル形式" }, d.Captions);
+                string broken = Grade.Broken("broken.gt7");
+                Assert.False(new DocTukimiso().OnFileOpenTukimiso7(broken));
+                Assert.False(Grade.ReadOnly(broken));
+                Assert.Equal(new[] { "成績処理中のファイルを開こうとしています", "不正なファイル形式", "ファイルエラー" }, d.Captions);
             }
 
             doc.OnFileYomitori(false);
             doc.RegPassWord = "X";
             try
             {
+                var refused = new DocTukimiso();
                 using (var d = new Dialogs())
                 {
-                    Assert.False(new DocTukimiso().OnFileOpenTukimiso7(path));
+                    Assert.False(refused.OnFileOpenTukimiso7(path));
                     Assert.Equal(new[] { "パスワードエラー" }, d.Captions);
                 }
+                Assert.Equal("", refused.GetStudentName(0, 0));
             }
             finally { doc.RegPassWord = Grade.Word; }
             Assert.False(Grade.ReadOnly(path));
@@ -138,6 +143,11 @@ namespace Tests
             {
                 Assert.False(new DocTukimiso().OnFileOpenTakeover());
                 Assert.Equal(new[] { "パスワードエラー" }, d.Captions);
+            }
+            using (var d = new Dialogs(Grade.Broken("last.gt7")))
+            {
+                Assert.False(new DocTukimiso().OnFileOpenTakeover());
+                Assert.Equal(new[] { "ファイルエラー" }, d.Captions);
             }
         }
 

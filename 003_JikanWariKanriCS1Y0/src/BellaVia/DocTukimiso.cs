@@ -526,44 +526,68 @@ namespace BellaVia
             {
                 Cursor.Current = Cursors.WaitCursor;
                 FileInfo tmpFile = new FileInfo(System.IO.Path.GetTempFileName());
-                OnFileZipOpen(tmpFile, new System.IO.FileInfo(myFileName));
-                this.OnFileYomitori(myFileName, true);
-                using (Stream stream = File.OpenRead(tmpFile.FullName))
+                try
                 {
-                    IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
-                    this._CGakunen = (ClsGakunen)formatter.Deserialize(stream);
-                    this._CKyomu = (ClsKyomu)formatter.Deserialize(stream);
-                    this._CShinro = (ClsShinro)formatter.Deserialize(stream);
-                    for (int i = 0; i < 19; i++)
+                    OnFileZipOpen(tmpFile, new System.IO.FileInfo(myFileName));
+                    this.OnFileYomitori(myFileName, true);
+                    using (Stream stream = File.OpenRead(tmpFile.FullName))
                     {
-                        for (int j = 0; j < 9; j++)
+                        // パスワードが一致するまではドキュメントに入れない
+                        IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
+                        ClsGakunen myGakunen = (ClsGakunen)formatter.Deserialize(stream);
+                        ClsKyomu myKyomu = (ClsKyomu)formatter.Deserialize(stream);
+                        ClsShinro myShinro = (ClsShinro)formatter.Deserialize(stream);
+                        ClsKamoku[,] myKamoku = new ClsKamoku[19, 9];
+                        ClsHomeRoom[] myHome = new ClsHomeRoom[9];
+                        ClsSogoJikan[] mySogo = new ClsSogoJikan[9];
+                        for (int i = 0; i < 19; i++)
                         {
-                            this._CKamoku[i, j] = (ClsKamoku)formatter.Deserialize(stream);
+                            for (int j = 0; j < 9; j++)
+                            {
+                                myKamoku[i, j] = (ClsKamoku)formatter.Deserialize(stream);
+                            }
+                        }
+                        for (Int32 i = 0; i < 9; i++)
+                        {
+                            myHome[i] = (ClsHomeRoom)formatter.Deserialize(stream);
+                            mySogo[i] = (ClsSogoJikan)formatter.Deserialize(stream);
+                        }
+                        BellaVia.ClsStudent[] myStudent = (BellaVia.ClsStudent[])formatter.Deserialize(stream);
+                        Int32[] myMargin = (Int32[])formatter.Deserialize(stream);
+                        PaperSize myPaperSize = (PaperSize)formatter.Deserialize(stream);
+                        string str2 = (string)formatter.Deserialize(stream);
+                        if ((myGakunen.FilePassSchool == PassSchool) && (myGakunen.FilePassWord == PassWord))
+                        {
+                            this._CGakunen = myGakunen;
+                            this._CKyomu = myKyomu;
+                            this._CShinro = myShinro;
+                            this._CKamoku = myKamoku;
+                            this._CHome = myHome;
+                            this._CSogo = mySogo;
+                            this._CStudent = myStudent;
+                            this._Margin = myMargin;
+                            this._PaperSize = myPaperSize;
+                            this.SetFontName(str2);
+                            this.SetFileName(0, myFileName);
+                            bln = true;
+                        }
+                        else
+                        {
+                            MessageBox.Show("パスワードが違います\r\nオプション→パスワード設定を確認してください", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            this.OnFileYomitori(myFileName, false);
                         }
                     }
-                    for (Int32 i = 0; i < 9; i++)
-                    {
-                        this._CHome[i] = (ClsHomeRoom)formatter.Deserialize(stream);
-                        this._CSogo[i] = (ClsSogoJikan)formatter.Deserialize(stream);
-                    }
-                    this._CStudent = (BellaVia.ClsStudent[])formatter.Deserialize(stream);
-                    this._Margin = (Int32[])formatter.Deserialize(stream);
-                    this._PaperSize = (PaperSize)formatter.Deserialize(stream);
-                    string str2 = (string)formatter.Deserialize(stream);
-                    this.SetFontName(str2);
-                    if ((this._CGakunen.FilePassSchool == PassSchool) && (this._CGakunen.FilePassWord == PassWord))
-                    {
-                        this.SetFileName(0, myFileName);
-                        bln = true;
-                    }
-                    else
-                    {
-                        MessageBox.Show("パスワードが違います\r\nオプション→パスワード設定を確認してください", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                        this.OnFileYomitori(myFileName, false);
-                    }
                 }
-                tmpFile.Delete();
-                Cursor.Current = Cursors.Default;
+                catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is SerializationException || ex is InvalidCastException)
+                {
+                    MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    this.OnFileYomitori(myFileName, false);
+                }
+                finally
+                {
+                    tmpFile.Delete();
+                    Cursor.Current = Cursors.Default;
+                }
             }
             else
             {
@@ -584,44 +608,55 @@ namespace BellaVia
             {
                 Cursor.Current = Cursors.WaitCursor;
                 FileInfo tmpFile = new FileInfo(System.IO.Path.GetTempFileName());
-                OnFileZipOpen(tmpFile, new System.IO.FileInfo(myFileName));
-                this.OnFileYomitori(myFileName, true);
-                using (Stream stream = File.OpenRead(tmpFile.FullName))
+                try
                 {
-                    IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
-                    this._CGakunen = (ClsGakunen)formatter.Deserialize(stream);
-                    this._CKyomu = (ClsKyomu)formatter.Deserialize(stream);
-                    this._CShinro = (ClsShinro)formatter.Deserialize(stream);
-                    for (int i = 0; i < 19; i++)
+                    OnFileZipOpen(tmpFile, new System.IO.FileInfo(myFileName));
+                    this.OnFileYomitori(myFileName, true);
+                    using (Stream stream = File.OpenRead(tmpFile.FullName))
                     {
-                        for (int j = 0; j < 9; j++)
+                        IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
+                        this._CGakunen = (ClsGakunen)formatter.Deserialize(stream);
+                        this._CKyomu = (ClsKyomu)formatter.Deserialize(stream);
+                        this._CShinro = (ClsShinro)formatter.Deserialize(stream);
+                        for (int i = 0; i < 19; i++)
                         {
-                            this._CKamoku[i, j] = (ClsKamoku)formatter.Deserialize(stream);
+                            for (int j = 0; j < 9; j++)
+                            {
+                                this._CKamoku[i, j] = (ClsKamoku)formatter.Deserialize(stream);
+                            }
                         }
+                        for (Int32 i = 0; i < 9; i++)
+                        {
+                            this._CHome[i] = (ClsHomeRoom)formatter.Deserialize(stream);
+                            this._CSogo[i] = (ClsSogoJikan)formatter.Deserialize(stream);
+                        }
+                        this._CStudent = (BellaVia.ClsStudent[])formatter.Deserialize(stream);
+                        this._Margin = (Int32[])formatter.Deserialize(stream);
+                        this._PaperSize = (PaperSize)formatter.Deserialize(stream);
+                        frmPass frmPass = new frmPass();
+                        frmPass.ShowDialog();
+                        if ((this._CGakunen.FilePassSchool == frmPass.school) && (this._CGakunen.FilePassWord == frmPass.pass))
+                        {
+                            bln = true;
+                        }
+                        else
+                        {
+                            MessageBox.Show("パスワードが違います", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        }
+                        this.OnFileYomitori(myFileName, false);
+                        frmPass.Dispose();
                     }
-                    for (Int32 i = 0; i < 9; i++)
-                    {
-                        this._CHome[i] = (ClsHomeRoom)formatter.Deserialize(stream);
-                        this._CSogo[i] = (ClsSogoJikan)formatter.Deserialize(stream);
-                    }
-                    this._CStudent = (BellaVia.ClsStudent[])formatter.Deserialize(stream);
-                    this._Margin = (Int32[])formatter.Deserialize(stream);
-                    this._PaperSize = (PaperSize)formatter.Deserialize(stream);
-                    frmPass frmPass = new frmPass();
-                    frmPass.ShowDialog();
-                    if ((this._CGakunen.FilePassSchool == frmPass.school) && (this._CGakunen.FilePassWord == frmPass.pass))
-                    {
-                        bln = true;
-                    }
-                    else
-                    {
-                        MessageBox.Show("パスワードが違います", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    }
-                    this.OnFileYomitori(myFileName, false);
-                    frmPass.Dispose();
                 }
-                tmpFile.Delete();
-                Cursor.Current = Cursors.Default;
+                catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is SerializationException || ex is InvalidCastException)
+                {
+                    MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    this.OnFileYomitori(myFileName, false);
+                }
+                finally
+                {
+                    tmpFile.Delete();
+                    Cursor.Current = Cursors.Default;
+                }
             }
             else
             {
@@ -722,34 +757,45 @@ namespace BellaVia
                     Cursor.Current = Cursors.WaitCursor;
                     this.OnFileYomitori(fileName, true);
                     FileInfo tmpFile = new FileInfo(System.IO.Path.GetTempFileName());
-                    OnFileZipOpen(tmpFile, new System.IO.FileInfo(fileName));
-                    this.SetFileName(2, fileName);
-                    using (Stream stream = File.OpenRead(tmpFile.FullName))
+                    try
                     {
-                        IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
-                        Int32 tmpId = (Int32)formatter.Deserialize(stream);
-                        ClsGakunen myGakunen = (ClsGakunen)formatter.Deserialize(stream);
-                        if ((tmpId == myKumi) && (myGakunen.Gakunen == this._CGakunen.Gakunen))
+                        OnFileZipOpen(tmpFile, new System.IO.FileInfo(fileName));
+                        this.SetFileName(2, fileName);
+                        using (Stream stream = File.OpenRead(tmpFile.FullName))
                         {
-                            if ((myGakunen.FilePassSchool == PassSchool) && (myGakunen.FilePassWord == PassWord))
+                            IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
+                            Int32 tmpId = (Int32)formatter.Deserialize(stream);
+                            ClsGakunen myGakunen = (ClsGakunen)formatter.Deserialize(stream);
+                            if ((tmpId == myKumi) && (myGakunen.Gakunen == this._CGakunen.Gakunen))
                             {
-                                this._CHome[myKumi] = (ClsHomeRoom)formatter.Deserialize(stream);
-                                this._CSogo[myKumi] = (ClsSogoJikan)formatter.Deserialize(stream);
-                                MessageBox.Show("正常に向日葵7ファイル\r\n" + Convert.ToString(this._CGakunen.Gakunen + 1) + "年" + Convert.ToString(myKumi + 1) + "組\r\nを読み込みました", "FileNotFoundException", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                if ((myGakunen.FilePassSchool == PassSchool) && (myGakunen.FilePassWord == PassWord))
+                                {
+                                    ClsHomeRoom myHome = (ClsHomeRoom)formatter.Deserialize(stream);
+                                    this._CSogo[myKumi] = (ClsSogoJikan)formatter.Deserialize(stream);
+                                    this._CHome[myKumi] = myHome;
+                                    MessageBox.Show("正常に向日葵7ファイル\r\n" + Convert.ToString(this._CGakunen.Gakunen + 1) + "年" + Convert.ToString(myKumi + 1) + "組\r\nを読み込みました", "FileNotFoundException", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                }
+                                else
+                                {
+                                    MessageBox.Show("パスワードが違います\r\nオプション→パスワード設定を確認してください", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                }
                             }
                             else
                             {
-                                MessageBox.Show("パスワードが違います\r\nオプション→パスワード設定を確認してください", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                MessageBox.Show("指定された学年・組とファイル内の学年・組が異なります。\r\n学年・組を確認してください", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             }
                         }
-                        else
-                        {
-                            MessageBox.Show("指定された学年・組とファイル内の学年・組が異なります。\r\n学年・組を確認してください", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                        }
                     }
-                    this.OnFileYomitori(fileName, false);
-                    tmpFile.Delete();
-                    Cursor.Current = Cursors.Default;
+                    catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is SerializationException || ex is InvalidCastException)
+                    {
+                        MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    }
+                    finally
+                    {
+                        this.OnFileYomitori(fileName, false);
+                        tmpFile.Delete();
+                        Cursor.Current = Cursors.Default;
+                    }
                 }
                 else
                 {
@@ -827,34 +873,44 @@ namespace BellaVia
                     Cursor.Current = Cursors.WaitCursor;
                     this.OnFileYomitori(fileName, true);
                     FileInfo tmpFile = new FileInfo(System.IO.Path.GetTempFileName());
-                    OnFileZipOpen(tmpFile, new System.IO.FileInfo(fileName));
-                    this.SetFileName(1, fileName);
-                    using (Stream stream = File.OpenRead(tmpFile.FullName))
+                    try
                     {
-                        IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
-                        Int32 tmpKyoka = (Int32)formatter.Deserialize(stream);
-                        Int32 tmpKamoku = (Int32)formatter.Deserialize(stream);
-                        if ((tmpKyoka == myKyokaId) && (tmpKamoku == myKamokuId))
+                        OnFileZipOpen(tmpFile, new System.IO.FileInfo(fileName));
+                        this.SetFileName(1, fileName);
+                        using (Stream stream = File.OpenRead(tmpFile.FullName))
                         {
-                            ClsGakunen myGakunen = (ClsGakunen)formatter.Deserialize(stream);
-                            if ((myGakunen.FilePassSchool == PassSchool) && (myGakunen.FilePassWord == PassWord))
+                            IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
+                            Int32 tmpKyoka = (Int32)formatter.Deserialize(stream);
+                            Int32 tmpKamoku = (Int32)formatter.Deserialize(stream);
+                            if ((tmpKyoka == myKyokaId) && (tmpKamoku == myKamokuId))
                             {
-                                this._CKamoku[myKyokaId, myKamokuId] = (ClsKamoku)formatter.Deserialize(stream);
-                                MessageBox.Show("正常に紫陽花7ファイル\r\n" + this._CKamoku[myKyokaId, myKamokuId].GetKamokuName(0) + "\r\nを読み込みました", "FileNotFoundException", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                ClsGakunen myGakunen = (ClsGakunen)formatter.Deserialize(stream);
+                                if ((myGakunen.FilePassSchool == PassSchool) && (myGakunen.FilePassWord == PassWord))
+                                {
+                                    this._CKamoku[myKyokaId, myKamokuId] = (ClsKamoku)formatter.Deserialize(stream);
+                                    MessageBox.Show("正常に紫陽花7ファイル\r\n" + this._CKamoku[myKyokaId, myKamokuId].GetKamokuName(0) + "\r\nを読み込みました", "FileNotFoundException", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                }
+                                else
+                                {
+                                    MessageBox.Show("パスワードが違います\r\nオプション→パスワード設定を確認してください", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                }
                             }
                             else
                             {
-                                MessageBox.Show("パスワードが違います\r\nオプション→パスワード設定を確認してください", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                MessageBox.Show("指定された教科・科目とファイル内の教科・科目が異なります。\r\n教科・科目を確認してください", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             }
                         }
-                        else
-                        {
-                            MessageBox.Show("指定された教科・科目とファイル内の教科・科目が異なります。\r\n教科・科目を確認してください", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                        }
                     }
-                    tmpFile.Delete();
-                    this.OnFileYomitori(fileName, false);
-                    Cursor.Current = Cursors.Default;
+                    catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is SerializationException || ex is InvalidCastException)
+                    {
+                        MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    }
+                    finally
+                    {
+                        tmpFile.Delete();
+                        this.OnFileYomitori(fileName, false);
+                        Cursor.Current = Cursors.Default;
+                    }
                 }
                 else
                 {

@@ -101,36 +101,56 @@ namespace BellaVia // 写楽/◇Document
 
 
                     FileInfo myInfo = new FileInfo(Path.GetTempFileName());
-                    OnFileZipOpen(myInfo, fi);
-
-
-                    // おまじない
-                    using (FileStream fs = File.OpenRead(myInfo.FullName))
+                    try
                     {
-                        IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
-                        // バイナリデータを読み込む
-                        _KyokaId = (int)formatter.Deserialize(fs);
-                        _KamokuId = (int)formatter.Deserialize(fs);
-                        _CGakunen = (ClsGakunen)formatter.Deserialize(fs);
-                        _CKamoku = (ClsKamoku)formatter.Deserialize(fs);
-                        _CStudent = (ClsStudent[])formatter.Deserialize(fs);
-                        _Margin = (int[])formatter.Deserialize(fs);
-                        _PaperSize = (PaperSize)formatter.Deserialize(fs);
-                        SetFontName((string)formatter.Deserialize(fs));
+                        OnFileZipOpen(myInfo, fi);
 
-                        if (_CGakunen.FilePassSchool == PassSchool && _CGakunen.FilePassWord == PassWord)
+
+                        // おまじない
+                        using (FileStream fs = File.OpenRead(myInfo.FullName))
                         {
-                            myFlag = true;
-                            SetFileName(1, myFileName);
-                        }
-                        else
-                        {
-                            MessageBox.Show("パスワードが違います\r\nオプション→パスワード設定を確認してください", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            OnFileYomitori(myFileName, false);
+                            IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
+                            // バイナリデータを読み込む (パスワードが一致するまではドキュメントに入れない)
+                            int myKyokaId = (int)formatter.Deserialize(fs);
+                            int myKamokuId = (int)formatter.Deserialize(fs);
+                            ClsGakunen myGakunen = (ClsGakunen)formatter.Deserialize(fs);
+                            ClsKamoku myKamoku = (ClsKamoku)formatter.Deserialize(fs);
+                            ClsStudent[] myStudent = (ClsStudent[])formatter.Deserialize(fs);
+                            int[] myMargin = (int[])formatter.Deserialize(fs);
+                            PaperSize myPaperSize = (PaperSize)formatter.Deserialize(fs);
+                            string myFontName = (string)formatter.Deserialize(fs);
+
+                            if (myGakunen.FilePassSchool == PassSchool && myGakunen.FilePassWord == PassWord)
+                            {
+                                _KyokaId = myKyokaId;
+                                _KamokuId = myKamokuId;
+                                _CGakunen = myGakunen;
+                                _CKamoku = myKamoku;
+                                _CStudent = myStudent;
+                                _Margin = myMargin;
+                                _PaperSize = myPaperSize;
+                                SetFontName(myFontName);
+                                myFlag = true;
+                                SetFileName(1, myFileName);
+                            }
+                            else
+                            {
+                                MessageBox.Show("パスワードが違います\r\nオプション→パスワード設定を確認してください", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                OnFileYomitori(myFileName, false);
+                            }
                         }
                     }
-                    myInfo.Delete();
-                    Cursor.Current = Cursors.Default;
+                    catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is SerializationException || ex is InvalidCastException)
+                    {
+                        // 壊れたファイル、形式の違うファイル
+                        MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        OnFileYomitori(myFileName, false);
+                    }
+                    finally
+                    {
+                        myInfo.Delete();
+                        Cursor.Current = Cursors.Default;
+                    }
 
                 }
 

@@ -115,17 +115,22 @@ namespace CalleTia
 
                         if (stream != null)
                         {
+                            //パスワードが一致するまではドキュメントに入れない
                             IFormatter formatter = new BinaryFormatter { Binder = new BellaVia.DocBinder() };
-                            _CGakunen = (clsGakunen)formatter.Deserialize(stream);
-                            _CKyomu = (clsKyomu)formatter.Deserialize(stream);
-                            _CShinro = (clsShinro)formatter.Deserialize(stream);
+                            clsGakunen myGakunen = (clsGakunen)formatter.Deserialize(stream);
+                            clsKyomu myKyomu = (clsKyomu)formatter.Deserialize(stream);
+                            clsShinro myShinro = (clsShinro)formatter.Deserialize(stream);
+                            clsKamoku[,] myKamoku = new clsKamoku[11, 9];
+                            clsHomeRoom[] myHome = new clsHomeRoom[9];
+                            clsSogoJikan[] mySogo = new clsSogoJikan[9];
+                            clsSchool[] mySchool = new clsSchool[12000];
 
                             for (int i = 0; i < 11; i++) //教科分
                             {
                                 f.position = i * 5 + 4;
                                 for (int j = 0; j < 9; j++) //組分
                                 {
-                                    _CKamoku[i, j] = (clsKamoku)formatter.Deserialize(stream);
+                                    myKamoku[i, j] = (clsKamoku)formatter.Deserialize(stream);
                                 }
                             }
 
@@ -133,8 +138,8 @@ namespace CalleTia
 
                             for (int i = 0; i < 9; i++)
                             {
-                                _CHome[i] = (clsHomeRoom)formatter.Deserialize(stream);
-                                _CSogo[i] = (clsSogoJikan)formatter.Deserialize(stream);
+                                myHome[i] = (clsHomeRoom)formatter.Deserialize(stream);
+                                mySogo[i] = (clsSogoJikan)formatter.Deserialize(stream);
                             }
 
                             for (int i = 0; i < 12; i++)
@@ -142,13 +147,13 @@ namespace CalleTia
                                 f.position = i * 3 + 64;
                                 for (int j = 0; j < 1000; j++)
                                 {
-                                    _CSchool[i * 1000 + j] = (clsSchool)formatter.Deserialize(stream);
+                                    mySchool[i * 1000 + j] = (clsSchool)formatter.Deserialize(stream);
                                 }
                             }
 
-                            _CStudent = (clsStudent[])formatter.Deserialize(stream);
-                            _Margin = (int[])formatter.Deserialize(stream);
-                            _PaperSize = (PaperSize)formatter.Deserialize(stream);
+                            clsStudent[] myStudent = (clsStudent[])formatter.Deserialize(stream);
+                            int[] myMargin = (int[])formatter.Deserialize(stream);
+                            PaperSize myPaperSize = (PaperSize)formatter.Deserialize(stream);
 
                             f.Hide();
 
@@ -157,8 +162,18 @@ namespace CalleTia
                             //パスワードが正しくて学校名と
                             //パスワード両方が一致しているかどうかの判定
                             pass.ShowDialog();
-                            if (_CGakunen.PassSchool == pass.school && _CGakunen.PassWord == pass.pass)
+                            if (myGakunen.PassSchool == pass.school && myGakunen.PassWord == pass.pass)
                             {
+                                _CGakunen = myGakunen;
+                                _CKyomu = myKyomu;
+                                _CShinro = myShinro;
+                                _CKamoku = myKamoku;
+                                _CHome = myHome;
+                                _CSogo = mySogo;
+                                _CSchool = mySchool;
+                                _CStudent = myStudent;
+                                _Margin = myMargin;
+                                _PaperSize = myPaperSize;
                                 _FileFoldaName = myFileName;
                                 blnFlag = true;
                             }
@@ -181,6 +196,14 @@ namespace CalleTia
                         MessageBox.Show("例外の発生源 = " + ex.Source +
                         "\r\n例外の内容 = " + ex.Message + "\r\n例外の説明 = デバイスの準備ができていません",
                         "IOException", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+                    catch (Exception ex) when (ex is SerializationException || ex is InvalidCastException)
+                    {
+                        //壊れたファイル、形式の違うファイル
+                        MessageBox.Show("例外の発生源 = " + ex.Source +
+                        "\r\n例外の内容 = " + ex.Message +
+                        "\r\n例外の説明 = 月見草5ファイルを読み込めませんでした",
+                        ex.GetType().Name, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                     finally
                     {

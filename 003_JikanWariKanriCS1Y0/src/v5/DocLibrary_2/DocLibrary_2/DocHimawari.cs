@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace BellaVia
@@ -59,39 +60,61 @@ namespace BellaVia
                     this.OnFileYomitori(myFileName, true);
 
                     FileInfo mytmp = new FileInfo(Path.GetTempFileName());
-                    //読もうとしているファイルを解凍して、一時ファイルに格納
-
-                    this.OnFileZipOpen(mytmp, new System.IO.FileInfo(myFileName));
-
-                    using (Stream TempFile = File.OpenRead(mytmp.FullName))
+                    try
                     {
-                        //フォーマッタを作る
-                        System.Runtime.Serialization.IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
-                        //ファイルから、順次読み込みます
-                        this._Kumi = (int)formatter.Deserialize(TempFile);
-                        this._CGakunen = (ClsGakunen)formatter.Deserialize(TempFile);
-                        //パスワードが一致しているかどうかを確認している
-                        if (this._CGakunen.FilePassSchool == this.PassSchool && this._CGakunen.FilePassWord == this.PassWord)
+                        //読もうとしているファイルを解凍して、一時ファイルに格納
+
+                        this.OnFileZipOpen(mytmp, new System.IO.FileInfo(myFileName));
+
+                        using (Stream TempFile = File.OpenRead(mytmp.FullName))
                         {
-                            this._CHome = (ClsHomeRoom)formatter.Deserialize(TempFile);
-                            this._CSogo = (ClsSogoJikan)formatter.Deserialize(TempFile);
-                            this._CStudent = (ClsStudent)formatter.Deserialize(TempFile);
-                            this._CShinro = (ClsShinro)formatter.Deserialize(TempFile);
-                            this._Margin = (int[])formatter.Deserialize(TempFile);
-                            this._PaperSize = (System.Drawing.Printing.PaperSize)formatter.Deserialize(TempFile);
-                            this.SetFontName((string)formatter.Deserialize(TempFile));
-                            this.SetFileName(SyvovioKindAll.cHimawari7, myFileName);
-                            mybln = true;
-                        }
-                        else
-                        {
-                            MessageBox.Show("パスワードが違います\r\nオプション→パスワード設定を確認してください", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                            this.OnFileYomitori(myFileName, false);
+                            //フォーマッタを作る
+                            System.Runtime.Serialization.IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
+                            //ファイルから、順次読み込みます
+                            int myKumi = (int)formatter.Deserialize(TempFile);
+                            ClsGakunen myGakunen = (ClsGakunen)formatter.Deserialize(TempFile);
+                            //パスワードが一致しているかどうかを確認している
+                            if (myGakunen.FilePassSchool == this.PassSchool && myGakunen.FilePassWord == this.PassWord)
+                            {
+                                //すべて読めてからドキュメントに入れる
+                                ClsHomeRoom myHome = (ClsHomeRoom)formatter.Deserialize(TempFile);
+                                ClsSogoJikan mySogo = (ClsSogoJikan)formatter.Deserialize(TempFile);
+                                ClsStudent myStudent = (ClsStudent)formatter.Deserialize(TempFile);
+                                ClsShinro myShinro = (ClsShinro)formatter.Deserialize(TempFile);
+                                int[] myMargin = (int[])formatter.Deserialize(TempFile);
+                                System.Drawing.Printing.PaperSize myPaperSize = (System.Drawing.Printing.PaperSize)formatter.Deserialize(TempFile);
+                                string myFontName = (string)formatter.Deserialize(TempFile);
+                                this._Kumi = myKumi;
+                                this._CGakunen = myGakunen;
+                                this._CHome = myHome;
+                                this._CSogo = mySogo;
+                                this._CStudent = myStudent;
+                                this._CShinro = myShinro;
+                                this._Margin = myMargin;
+                                this._PaperSize = myPaperSize;
+                                this.SetFontName(myFontName);
+                                this.SetFileName(SyvovioKindAll.cHimawari7, myFileName);
+                                mybln = true;
+                            }
+                            else
+                            {
+                                MessageBox.Show("パスワードが違います\r\nオプション→パスワード設定を確認してください", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                this.OnFileYomitori(myFileName, false);
+                            }
                         }
                     }
-                    //一時ファイルの削除
-                    mytmp.Delete();
-                    Cursor.Current = Cursors.Default;
+                    catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is SerializationException || ex is InvalidCastException)
+                    {
+                        //壊れたファイル、形式の違うファイル
+                        MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        this.OnFileYomitori(myFileName, false);
+                    }
+                    finally
+                    {
+                        //一時ファイルの削除
+                        mytmp.Delete();
+                        Cursor.Current = Cursors.Default;
+                    }
                 }
             }
             else

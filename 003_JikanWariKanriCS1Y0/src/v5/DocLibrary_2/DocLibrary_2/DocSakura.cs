@@ -68,40 +68,55 @@ namespace BellaVia
             {
                 Cursor.Current = Cursors.WaitCursor;
                 FileInfo mytmp = new FileInfo(Path.GetTempFileName());
-                //読もうとしているファイルを解凍して、一時ファイルに格納
-                this.OnFileZipOpen(mytmp, new FileInfo(myFileName));
-
-                using (Stream TempFile = File.OpenRead(mytmp.FullName))
+                try
                 {
-                    //フォーマッタを作る
-                    System.Runtime.Serialization.IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
-                    //ファイルから、順次読み込みます
-                    int myKumi = (int)formatter.Deserialize(TempFile);
-                    ClsGakunen myGakunen = (ClsGakunen)formatter.Deserialize(TempFile);
-                    //学年を確認
-                    //年度は、確認しない
-                    if (this._CGakunen.Gakunen == myGakunen.Gakunen)
+                    //読もうとしているファイルを解凍して、一時ファイルに格納
+                    this.OnFileZipOpen(mytmp, new FileInfo(myFileName));
+
+                    using (Stream TempFile = File.OpenRead(mytmp.FullName))
                     {
-                        if (myGakunen.FilePassSchool == this.PassSchool && myGakunen.FilePassWord == this.PassWord)
+                        //フォーマッタを作る
+                        System.Runtime.Serialization.IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
+                        //ファイルから、順次読み込みます
+                        int myKumi = (int)formatter.Deserialize(TempFile);
+                        ClsGakunen myGakunen = (ClsGakunen)formatter.Deserialize(TempFile);
+                        //学年を確認
+                        //年度は、確認しない
+                        if (this._CGakunen.Gakunen == myGakunen.Gakunen)
                         {
-                            this._CGakunen = myGakunen;
-                            this._CHome[myKumi] = (ClsHomeRoom)formatter.Deserialize(TempFile);
-                            this._CSogo[myKumi] = (ClsSogoJikan)formatter.Deserialize(TempFile);
-                            this._CStudent[myKumi] = (ClsStudent)formatter.Deserialize(TempFile);
+                            if (myGakunen.FilePassSchool == this.PassSchool && myGakunen.FilePassWord == this.PassWord)
+                            {
+                                //すべて読めてから格納する
+                                ClsHomeRoom myHome = (ClsHomeRoom)formatter.Deserialize(TempFile);
+                                ClsSogoJikan mySogo = (ClsSogoJikan)formatter.Deserialize(TempFile);
+                                ClsStudent myStudent = (ClsStudent)formatter.Deserialize(TempFile);
+                                this._CGakunen = myGakunen;
+                                this._CHome[myKumi] = myHome;
+                                this._CSogo[myKumi] = mySogo;
+                                this._CStudent[myKumi] = myStudent;
+                            }
+                            else
+                            {
+                                MessageBox.Show("パスワードが違います。\r\nオプション→パスワード設定を確認してください。", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            }
                         }
                         else
                         {
-                            MessageBox.Show("パスワードが違います。\r\nオプション→パスワード設定を確認してください。", "パスワードエラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            MessageBox.Show("指定された学年とファイル内の学年が異なります。\r\n学年を確認してください。", "学年エラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         }
                     }
-                    else
-                    {
-                        MessageBox.Show("指定された学年とファイル内の学年が異なります。\r\n学年を確認してください。", "学年エラー", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    }
                 }
-                //一時ファイルの削除
-                mytmp.Delete();
-                Cursor.Current = Cursors.Default;
+                catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is System.Runtime.Serialization.SerializationException || ex is InvalidCastException)
+                {
+                    //壊れたファイル、形式の違うファイル
+                    MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                }
+                finally
+                {
+                    //一時ファイルの削除
+                    mytmp.Delete();
+                    Cursor.Current = Cursors.Default;
+                }
             }
             else
             {
