@@ -22,7 +22,7 @@ namespace Tests
         /// <summary>Whether a file is locked as in use.</summary>
         public static bool ReadOnly(string path) => (File.GetAttributes(path) & FileAttributes.ReadOnly) != 0;
 
-        /// <summary>A 月見草7 document for grade 2 (Gakunen 1) with a student, a subject and a test name, under the registry's passwords.</summary>
+        /// <summary>A 月見草7 document for grade 2 (Gakunen 1) with a student, a subject, a test name and a font, under the registry's passwords.</summary>
         public static DocTukimiso New()
         {
             var doc = new DocTukimiso();
@@ -37,6 +37,7 @@ namespace Tests
             doc.SetKamokuTanni(3, 0, 0, 0, 3);
             doc.SetTestName(5, true, "前期中間考査");
             doc.SetTestData(0, 5, 87);
+            doc.SetFontName("MS 明朝");
             return doc;
         }
     }

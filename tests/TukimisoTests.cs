@@ -134,6 +134,7 @@ namespace Tests
             Assert.Equal(0, doc.GetTestData(0, 5));
             Assert.Equal(0, doc.GetKamokuTanni(3, 0, 0, 0));
             Assert.Equal("NewData", doc.FileName);
+            Assert.Equal("MS 明朝", doc.GetFontName());
             Assert.False(Grade.ReadOnly(path));
             string newYear = System.IO.Path.Combine(Grade.NewDir(), "grade2027.gt7");
             using (new Dialogs(newYear))

@@ -633,6 +633,7 @@ namespace BellaVia
                         this._CStudent = (BellaVia.ClsStudent[])formatter.Deserialize(stream);
                         this._Margin = (Int32[])formatter.Deserialize(stream);
                         this._PaperSize = (PaperSize)formatter.Deserialize(stream);
+                        this.SetFontName((string)formatter.Deserialize(stream));
                         frmPass frmPass = new frmPass();
                         frmPass.ShowDialog();
                         if ((this._CGakunen.FilePassSchool == frmPass.school) && (this._CGakunen.FilePassWord == frmPass.pass))
