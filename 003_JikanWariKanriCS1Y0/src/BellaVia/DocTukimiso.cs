@@ -772,8 +772,9 @@ namespace BellaVia
                                 if ((myGakunen.FilePassSchool == PassSchool) && (myGakunen.FilePassWord == PassWord))
                                 {
                                     ClsHomeRoom myHome = (ClsHomeRoom)formatter.Deserialize(stream);
-                                    this._CSogo[myKumi] = (ClsSogoJikan)formatter.Deserialize(stream);
+                                    ClsSogoJikan mySogo = (ClsSogoJikan)formatter.Deserialize(stream);
                                     this._CHome[myKumi] = myHome;
+                                    this._CSogo[myKumi] = mySogo;
                                     MessageBox.Show("正常に向日葵7ファイル\r\n" + Convert.ToString(this._CGakunen.Gakunen + 1) + "年" + Convert.ToString(myKumi + 1) + "組\r\nを読み込みました", "FileNotFoundException", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 }
                                 else
