@@ -11,7 +11,7 @@ namespace BellaVia
     public class DocDocument
     {
         //パスワード保存のパス
-        private const string _regSyvovio = @"Software\Dorralia\Dorralia7";
+        private const string _regSoftware = @"Software\Dorralia\Dorralia7";
 
         // 初期値
         protected const int _MaxAbc = 3;
@@ -40,48 +40,48 @@ namespace BellaVia
 
         protected string GetFilePath(int myName)
         {
-            RegistryKey syvovioKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
+            RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSoftware);
             string myFilePath;
             switch (myName)
             {
                 case 1:
-                    myFilePath = syvovioKey.GetValue("AjisaiFilePath", System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)).ToString();
+                    myFilePath = regKey.GetValue("AjisaiFilePath", System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)).ToString();
                     break;
                 case 2:
-                    myFilePath = syvovioKey.GetValue("HimawariFilePath", System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)).ToString();
+                    myFilePath = regKey.GetValue("HimawariFilePath", System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)).ToString();
                     break;
                 case 3:
-                    myFilePath = syvovioKey.GetValue("SakuraFilePath", System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)).ToString();
+                    myFilePath = regKey.GetValue("SakuraFilePath", System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)).ToString();
                     break;
                 default:
-                    myFilePath = syvovioKey.GetValue("TukimisoFilePath", System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)).ToString();
+                    myFilePath = regKey.GetValue("TukimisoFilePath", System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal)).ToString();
                     break;
             }
-            syvovioKey.Close();
+            regKey.Close();
             return myFilePath;
         }
         private void SetFilePath(int myName, string newFileName)
         {
             if (Path.IsPathRooted(newFileName))
             {
-                RegistryKey syvovioKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
+                RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSoftware);
                 switch (myName)
                 {
                     case 1:
-                        syvovioKey.SetValue("AjisaiFilePath", Path.GetDirectoryName(newFileName));
+                        regKey.SetValue("AjisaiFilePath", Path.GetDirectoryName(newFileName));
                         break;
                     case 2:
-                        syvovioKey.SetValue("HimawariFilePath", Path.GetDirectoryName(newFileName));
+                        regKey.SetValue("HimawariFilePath", Path.GetDirectoryName(newFileName));
                         break;
                     case 3:
-                        syvovioKey.SetValue("SakuraFilePath", Path.GetDirectoryName(newFileName));
+                        regKey.SetValue("SakuraFilePath", Path.GetDirectoryName(newFileName));
                         break;
                     default:
-                        syvovioKey.SetValue("TukimisoFilePath", Path.GetDirectoryName(newFileName));
+                        regKey.SetValue("TukimisoFilePath", Path.GetDirectoryName(newFileName));
                         break;
 
                 }
-                syvovioKey.Close();
+                regKey.Close();
             }
         }
         protected string GetFileNameFull(int myName)
@@ -103,32 +103,32 @@ namespace BellaVia
         {
             get
             {
-                RegistryKey syvovioKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
-                string myReg = syvovioKey.GetValue("School", "A").ToString();
-                syvovioKey.Close();
+                RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSoftware);
+                string myReg = regKey.GetValue("School", "A").ToString();
+                regKey.Close();
                 return myReg;
             }
             set
             {
-                RegistryKey syvovioKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
-                syvovioKey.SetValue("School", value);
-                syvovioKey.Close();
+                RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSoftware);
+                regKey.SetValue("School", value);
+                regKey.Close();
             }
         }
         protected string PassWord
         {
             get
             {
-                RegistryKey syvovioKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
-                string myReg = syvovioKey.GetValue("Word", "1").ToString();
-                syvovioKey.Close();
+                RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSoftware);
+                string myReg = regKey.GetValue("Word", "1").ToString();
+                regKey.Close();
                 return myReg;
             }
             set
             {
-                RegistryKey syvovioKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
-                syvovioKey.SetValue("Word", value);
-                syvovioKey.Close();
+                RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSoftware);
+                regKey.SetValue("Word", value);
+                regKey.Close();
             }
         }
 

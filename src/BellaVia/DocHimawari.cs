@@ -18,21 +18,21 @@ namespace BellaVia
         public bool OnFileOpenHimawari()
         {
             bool mybln = false;
-            OpenFileDialog openSyvovioDialog = new OpenFileDialog();
-            openSyvovioDialog.Filter = "向日葵7 files (*.gh7)|*.gh7";
-            openSyvovioDialog.FilterIndex = 1;
-            openSyvovioDialog.RestoreDirectory = true;
-            openSyvovioDialog.InitialDirectory = this.GetFilePath(SyvovioKindAll.cHimawari7);
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Filter = "向日葵7 files (*.gh7)|*.gh7";
+            openFileDialog.FilterIndex = 1;
+            openFileDialog.RestoreDirectory = true;
+            openFileDialog.InitialDirectory = this.GetFilePath(FileKind.cHimawari7);
 
-            if (openSyvovioDialog.ShowDialog() == DialogResult.OK)
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                mybln = this.OnFileOpenHimawari(openSyvovioDialog.FileName);
+                mybln = this.OnFileOpenHimawari(openFileDialog.FileName);
             }
             else
             {
                 //キャンセルだった場合、何もしない。 
             }
-            openSyvovioDialog.Dispose();
+            openFileDialog.Dispose();
             return mybln;
         }
 
@@ -93,7 +93,7 @@ namespace BellaVia
                                 this._Margin = myMargin;
                                 this._PaperSize = myPaperSize;
                                 this.SetFontName(myFontName);
-                                this.SetFileName(SyvovioKindAll.cHimawari7, myFileName);
+                                this.SetFileName(FileKind.cHimawari7, myFileName);
                                 mybln = true;
                             }
                             else
@@ -135,17 +135,17 @@ namespace BellaVia
             Cursor.Current = Cursors.WaitCursor;
             bool mybln = false;
 
-            this.OnFileYomitori(this.GetFileNameFull(SyvovioKindAll.cHimawari7), mybln);
+            this.OnFileYomitori(this.GetFileNameFull(FileKind.cHimawari7), mybln);
 
-            if (File.Exists(this.GetFileNameFull(SyvovioKindAll.cHimawari7)))
+            if (File.Exists(this.GetFileNameFull(FileKind.cHimawari7)))
             {
                 //ファイルが存在する場合は、既存のファイルの拡張子を変えて退避する
-                string tmp = System.IO.Path.ChangeExtension(this.GetFileNameFull(SyvovioKindAll.cHimawari7), @"$h7");
+                string tmp = System.IO.Path.ChangeExtension(this.GetFileNameFull(FileKind.cHimawari7), @"$h7");
                 if (File.Exists(tmp))
                 {
                     File.Delete(tmp);
                 }
-                File.Move(this.GetFileNameFull(SyvovioKindAll.cHimawari7), tmp);
+                File.Move(this.GetFileNameFull(FileKind.cHimawari7), tmp);
             }
             FileInfo mybackup = new FileInfo(Path.GetTempFileName());
 
@@ -169,8 +169,8 @@ namespace BellaVia
                 //バッファのクリア
                 strTmp.Flush();
             }
-            this.OnFileZipSave(mybackup, new System.IO.FileInfo(this.GetFileNameFull(SyvovioKindAll.cHimawari7)));
-            this.OnFileYomitori(this.GetFileNameFull(SyvovioKindAll.cHimawari7), myBln);
+            this.OnFileZipSave(mybackup, new System.IO.FileInfo(this.GetFileNameFull(FileKind.cHimawari7)));
+            this.OnFileYomitori(this.GetFileNameFull(FileKind.cHimawari7), myBln);
             mybln = true;
             mybackup.Delete();
             Cursor.Current = Cursors.Default;
@@ -196,28 +196,28 @@ namespace BellaVia
 
         public void OnFileYomitori(bool myBln)
         {
-            if (File.Exists(this.GetFileNameFull(SyvovioKindAll.cHimawari7)))
+            if (File.Exists(this.GetFileNameFull(FileKind.cHimawari7)))
             {
                 if (myBln)
                 {
                     //保存してファイルを閉じる場合は、他のユーザーがファイルに書き込めないように読み取りモードに変更しておく
-                    File.SetAttributes(this.GetFileNameFull(SyvovioKindAll.cHimawari7), FileAttributes.ReadOnly);
+                    File.SetAttributes(this.GetFileNameFull(FileKind.cHimawari7), FileAttributes.ReadOnly);
                 }
                 else
                 {
-                    File.SetAttributes(this.GetFileNameFull(SyvovioKindAll.cHimawari7), FileAttributes.Archive);
+                    File.SetAttributes(this.GetFileNameFull(FileKind.cHimawari7), FileAttributes.Archive);
                 }
             }
         }
 
         public string GetFilePath()
         {
-            return GetFilePath(SyvovioKindAll.cHimawari7);
+            return GetFilePath(FileKind.cHimawari7);
         }
 
         public void SetFileName(string newFileName)
         {
-            SetFileName(SyvovioKindAll.cHimawari7, newFileName);
+            SetFileName(FileKind.cHimawari7, newFileName);
         }
 
         private ClsGakunen _CGakunen;
@@ -358,7 +358,7 @@ namespace BellaVia
 
         public string FileName
         {
-            get { return this.GetFileNameFull(SyvovioKindAll.cHimawari7); }
+            get { return this.GetFileNameFull(FileKind.cHimawari7); }
         }
 
         public string GetComment(int myBan, int myGakki, int myFlag)

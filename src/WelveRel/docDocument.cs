@@ -16,7 +16,7 @@ namespace WelveRel
         /// <summary>
         /// ソフトのレジストリのパス
         /// </summary>
-        const string _regSyvovio = "Software\\Dorralia\\Dorralia6";
+        const string _regSoftware = "Software\\Dorralia\\Dorralia6";
         /// <summary>
         /// つきみそのパスのレジストリ
         /// </summary>
@@ -114,14 +114,14 @@ namespace WelveRel
         {
             get
             {
-                RegistryKey regkey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
+                RegistryKey regkey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSoftware);
                 string school = regkey.GetValue("School", "A").ToString();
                 regkey.Close();
                 return school;
             }
             set
             {
-                RegistryKey regkey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
+                RegistryKey regkey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSoftware);
                 regkey.SetValue("School", value);
                 regkey.Close();
             }
@@ -133,14 +133,14 @@ namespace WelveRel
         {
             get
             {
-                RegistryKey regkey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
+                RegistryKey regkey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSoftware);
                 String word = regkey.GetValue("Word", "1").ToString();
                 regkey.Close();
                 return word;
             }
             set
             {
-                RegistryKey regkey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSyvovio);
+                RegistryKey regkey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(_regSoftware);
                 regkey.SetValue("Word", value);
                 regkey.Close();
             }
