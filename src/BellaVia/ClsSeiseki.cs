@@ -225,7 +225,7 @@ namespace BellaVia
 			}
 			else
 			{
-				_Hyoka[myGakki, 2] = Convert.ToUInt32((double)(num * 10u) * Math.Pow(10.0, myAb * 3 + myKanten)) + num2;
+				_Hyoka[myGakki, 2] = Convert.ToUInt32(num * 10u * Math.Pow(10.0, myAb * 3 + myKanten)) + num2;
 			}
 		}
 	}

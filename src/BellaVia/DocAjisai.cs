@@ -158,7 +158,7 @@ namespace BellaVia // 写楽/◇Document
             }
             else
             {
-                MessageBox.Show(Convert.ToString(myFileName + "\r\nこのファイルは、紫陽花7形式ではありません\r\nファイルを読み込めませんでした"), "不正なファイル形式", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(myFileName + "\r\nこのファイルは、紫陽花7形式ではありません\r\nファイルを読み込めませんでした", "不正なファイル形式", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
 
@@ -261,7 +261,7 @@ namespace BellaVia // 写楽/◇Document
         // 講座名 + Ab
         public string GetKamokuKozaName(int myKumi, int myAb)
         {
-            return _CKamoku.GetKozaName(Convert.ToInt32(_CKamoku.GetKozaId(myKumi, myAb)));
+            return _CKamoku.GetKozaName(_CKamoku.GetKozaId(myKumi, myAb));
         }
 
         // 類型ID
@@ -272,7 +272,7 @@ namespace BellaVia // 写楽/◇Document
         // 類型名
         public string GetRuikeiNameKumi(int myKumi)
         {
-            return _CGakunen.GetRuikeiName(Convert.ToInt32(_CGakunen.GetRuikeiId(myKumi)));
+            return _CGakunen.GetRuikeiName(_CGakunen.GetRuikeiId(myKumi));
         }
 
         // 科目講座Id (合成)

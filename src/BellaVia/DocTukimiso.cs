@@ -357,7 +357,7 @@ namespace BellaVia
                         this._CGakunen.SetRuikeiId(l, docTukimiso.GetRuikeiId(l));
                         this._CGakunen.SetRuikeiName(l, docTukimiso.GetRuikeiNameId(l));
                     }
-                    this.SetFontName(((WelveRel.docDocument)docTukimiso).GetFontName());
+                    this.SetFontName(docTukimiso.GetFontName());
                     for (int m = 0; m < 9; m++)
                     {
                         this._CHome[m] = new BellaVia.ClsHomeRoom();
@@ -1037,7 +1037,7 @@ namespace BellaVia
 
         public string GetKamokuKozaNameKumi(Int32 myKyokaId, Int32 myKamokuId, Int32 myKumi, Int32 myAb)
         {
-            return this._CKamoku[myKyokaId, myKamokuId].GetKozaName(Convert.ToInt32(this._CKamoku[myKyokaId, myKamokuId].GetKozaId(myKumi, myAb)));
+            return this._CKamoku[myKyokaId, myKamokuId].GetKozaName(this._CKamoku[myKyokaId, myKamokuId].GetKozaId(myKumi, myAb));
         }
 
         public void SetKamokuKozaName(Int32 myKyokaId, Int32 myKamokuId, Int32 myKozaId, String newKozaName)
@@ -1299,7 +1299,7 @@ namespace BellaVia
 
         public string GetRuikeiNameKumi(Int32 myKumi)
         {
-            return this._CGakunen.GetRuikeiName(Convert.ToInt32(this.GetRuikeiId(myKumi)));
+            return this._CGakunen.GetRuikeiName(this.GetRuikeiId(myKumi));
         }
 
         public string GetKyokaName(Int32 myKyokaId, Boolean myFlag)

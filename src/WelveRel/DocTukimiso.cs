@@ -273,7 +273,7 @@ namespace WelveRel {
 
       public string GetKamokuKozaNameKumi(int myKyokaId, int myKamokuId, int myKumi, int myAb) {
          return _CKamoku[myKyokaId, myKamokuId].GetKozaName(
-            Convert.ToInt32(_CKamoku[myKyokaId, myKamokuId].GetKozaId(myKumi, myAb)));
+            _CKamoku[myKyokaId, myKamokuId].GetKozaId(myKumi, myAb));
       }
       public int GetKamokuKozaId(int myKyokaId, int myKamokuId, int myKumi, int myAb) {
          return _CKamoku[myKyokaId, myKamokuId].GetKozaId(myKumi, myAb);
@@ -419,7 +419,7 @@ namespace WelveRel {
       /// <param name="myKumi">クラス番号</param>
       /// <returns>累計名称</returns>
       public string GetRuikeiNameKumi(int myKumi) {
-         return _CGakunen.GetRuikeiName(Convert.ToInt32(GetRuikeiId(myKumi)));
+         return _CGakunen.GetRuikeiName(GetRuikeiId(myKumi));
       }
       /// <summary>教科名称</summary>
       /// <param name="myKyokaId">教科一連番号</param>
