@@ -120,8 +120,7 @@ namespace BellaVia
 					_StudentKetu[myBan, myNichi] = _StudentKetu[myBan, myNichi] * 10u;
 				}
 			}
-			ref uint studentKetu = ref _StudentKetu[myBan, myNichi];
-			studentKetu = studentKetu + Convert.ToUInt32(ketuRiyuId * 100000);
+			_StudentKetu[myBan, myNichi] += Convert.ToUInt32(ketuRiyuId * 100000);
 		}
 
 		public int GetKetuRiyuId(int myBan, int myNichi)

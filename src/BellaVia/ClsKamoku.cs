@@ -215,8 +215,7 @@ namespace BellaVia
 
 		public int GetKozaId(int myKumi, int myAb)
 		{
-			uint num = 0u;
-			num = _KozaId[myAb];
+			uint num = _KozaId[myAb];
 			for (int i = 0; i < myKumi; i++)
 			{
 				num /= 10u;
@@ -273,8 +272,7 @@ namespace BellaVia
 
 		public int GetJikan(int myAb, int myKumi, int myGakki)
 		{
-			uint num = 0u;
-			num = _Jikan[myAb, myKumi];
+			uint num = _Jikan[myAb, myKumi];
 			for (int i = 0; i < myGakki; i++)
 			{
 				num /= 1000u;

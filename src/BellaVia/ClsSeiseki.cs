@@ -102,8 +102,7 @@ namespace BellaVia
 				if (i == myAb)
 				{
 					array[i, 0] = Convert.ToUInt32(newSoten);
-					uint num3 = num2 / 10u % 100u;
-					array[i, 1] = num3 * 10u + Convert.ToUInt32(newKiso);
+					array[i, 1] = num2 / 10u % 100u * 10u + Convert.ToUInt32(newKiso);
 				}
 				else
 				{

@@ -168,8 +168,7 @@ namespace BellaVia {
       return Convert.ToInt32(_KotobaKiso[myKamoku, myBan, myGakki] / 10000);
     }
     public void SetKotobaKekka(int myKamoku, int myBan, int myGakki, int newKekka) {
-      uint kekka = Convert.ToUInt32(newKekka * 10000 + GetKotobaHyokaKiso(myKamoku, myBan, myGakki));
-      _KotobaKiso[myKamoku, myBan, myGakki] = kekka;
+      _KotobaKiso[myKamoku, myBan, myGakki] = Convert.ToUInt32(newKekka * 10000 + GetKotobaHyokaKiso(myKamoku, myBan, myGakki));
     }
 
     // 言葉科目単位数

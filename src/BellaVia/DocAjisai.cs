@@ -209,13 +209,12 @@ namespace BellaVia // 写楽/◇Document
             OnFileZipSave(myInfo, new FileInfo(GetFileNameFull(1)));
             OnFileYomitori(GetFileNameFull(1), myBln);
 
-            bool myFlag = true;
             myInfo.Delete();
             Cursor.Current = Cursors.Default;
 
 
 
-            return myFlag;
+            return true;
         }
 
 

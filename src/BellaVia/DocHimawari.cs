@@ -133,9 +133,8 @@ namespace BellaVia
         public bool OnFileSaveHimawari(bool myBln)
         {
             Cursor.Current = Cursors.WaitCursor;
-            bool mybln = false;
 
-            this.OnFileYomitori(this.GetFileNameFull(FileKind.cHimawari7), mybln);
+            this.OnFileYomitori(this.GetFileNameFull(FileKind.cHimawari7), false);
 
             if (File.Exists(this.GetFileNameFull(FileKind.cHimawari7)))
             {
@@ -171,11 +170,10 @@ namespace BellaVia
             }
             this.OnFileZipSave(mybackup, new System.IO.FileInfo(this.GetFileNameFull(FileKind.cHimawari7)));
             this.OnFileYomitori(this.GetFileNameFull(FileKind.cHimawari7), myBln);
-            mybln = true;
             mybackup.Delete();
             Cursor.Current = Cursors.Default;
 
-            return mybln;
+            return true;
         }
 
         private void OnFileYomitori(string myFileName, bool myBln)

@@ -151,8 +151,7 @@ namespace WelveRel
         /// <returns></returns>
         public int GetKozaId(int myKumi, int myAb)
         {
-            uint temp = 0;
-            temp = this._KozaId[myAb];
+            uint temp = this._KozaId[myAb];
             for (uint i = 0; i < myKumi; i++)
             {
                 temp = temp / 10;
@@ -195,8 +194,7 @@ namespace WelveRel
         /// <returns></returns>
         public int GetJikan(int myAb, int myKumi, int myGakki)
         {
-            uint temp = 0;
-            temp = this._Jikan[myAb, myKumi];
+            uint temp = this._Jikan[myAb, myKumi];
             for (int i = 0; i < myGakki; i++)
             {
                 temp = temp / 1000;
