@@ -10,17 +10,17 @@ namespace BellaVia
 
 		private string[,,] _Biko;
 
-		private uint[,] _StudentKetu = new uint[45, 366];
+		private uint[,] _StudentKetu = new uint[_MaxKumiNin, 366];
 
-		private string[,] _KetuAnother = new string[45, 366];
+		private string[,] _KetuAnother = new string[_MaxKumiNin, 366];
 
-		private uint[] _StudentKeito = new uint[45];
+		private uint[] _StudentKeito = new uint[_MaxKumiNin];
 
 		public ClsHomeRoom()
 		{
-			_Days = new uint[45, 6];
-			_Biko = new string[45, 3, 2];
-			for (int i = 0; i < 45; i++)
+			_Days = new uint[_MaxKumiNin, 6];
+			_Biko = new string[_MaxKumiNin, 3, 2];
+			for (int i = 0; i < _MaxKumiNin; i++)
 			{
 				for (int j = 0; j < 2; j++)
 				{

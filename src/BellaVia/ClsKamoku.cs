@@ -117,11 +117,11 @@ namespace BellaVia
 			{
 				_KozaName[k] = "講座" + Convert.ToString(k);
 			}
-			for (int l = 0; l < 9; l++)
+			for (int l = 0; l < _MaxKumi; l++)
 			{
-				for (int m = 0; m < 45; m++)
+				for (int m = 0; m < _MaxKumiNin; m++)
 				{
-					_CSeiseki[l * 45 + m] = new ClsSeiseki();
+					_CSeiseki[l * _MaxKumiNin + m] = new ClsSeiseki();
 				}
 			}
 		}
@@ -343,12 +343,12 @@ namespace BellaVia
 
 		public int GetKanten(int myAb, int myGakki, int myKanten, int myKumi, int myBan)
 		{
-			return _CSeiseki[(myKumi * 45) + myBan].GetKanten(myAb, myGakki, myKanten);
+			return _CSeiseki[(myKumi * _MaxKumiNin) + myBan].GetKanten(myAb, myGakki, myKanten);
 		}
 
 		public void SetKanten(int myAb, int myGakki, int myKanten, int myKumi, int myBan, int newHyoka)
 		{
-			_CSeiseki[(myKumi * 45) + myBan].SetKanten(myAb, myGakki, myKanten, newHyoka);
+			_CSeiseki[(myKumi * _MaxKumiNin) + myBan].SetKanten(myAb, myGakki, myKanten, newHyoka);
 		}
 
 		public void SetKanten(int myAb, int myGakki, int myKanten, int myId, int newHyoka)

@@ -4,7 +4,7 @@ namespace BellaVia {
   [Serializable]
   class ClsKyomu : DocDocument {
     // テスト関係データ
-    private uint[,] _TestData = new uint[45 * 9, 5 * 3];
+    private uint[,] _TestData = new uint[_MaxKumiNin * _MaxKumi, 5 * 3];
     // テスト日付
     private uint[] _TestDay = new uint[5 * 3];
 
@@ -14,9 +14,9 @@ namespace BellaVia {
         // デフォルトのテスト日
         _TestDay[j] = Convert.ToUInt32(((j + 100) * 1000 + (j + 115)) * 1000 + (j + 130));
         // テストデータの初期値
-        for (int i = 0; i < 45; i++) {
-          for (int k = 0; k < 9; k++) {
-            _TestData[k * 45 + i, j] = 0;
+        for (int i = 0; i < _MaxKumiNin; i++) {
+          for (int k = 0; k < _MaxKumi; k++) {
+            _TestData[k * _MaxKumiNin + i, j] = 0;
           }
         }
       }

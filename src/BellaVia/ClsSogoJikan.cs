@@ -8,20 +8,20 @@ namespace BellaVia {
     // 総合の授業時数
     private uint _SogoJikan;
     // 総合の評価データ
-    private uint[,] _SogoHyoka = new uint[45, 3];
+    private uint[,] _SogoHyoka = new uint[_MaxKumiNin, 3];
     // 言葉科目単位数
     private uint[] _KotobaTanni = new uint[3];
     // 言葉科目の授業時間
     private uint[] _KotobaJikan = new uint[3];
     // 言葉科目の評価データ＋言葉の結果
-    private uint[,,] _KotobaKiso = new uint[3, 45, 3];
+    private uint[,,] _KotobaKiso = new uint[3, _MaxKumiNin, 3];
     // 言葉別途への評価地の筆記内容
-    private string[,,] _KotobaHyoka = new string[3, 45, 3];
+    private string[,,] _KotobaHyoka = new string[3, _MaxKumiNin, 3];
     // 言葉科目の各観点ごとの観点別評価
-    private uint[,] _KotobaKanten = new uint[3, 45];
+    private uint[,] _KotobaKanten = new uint[3, _MaxKumiNin];
 
     public ClsSogoJikan() {
-      for (int i = 0; i < 45; i++) {
+      for (int i = 0; i < _MaxKumiNin; i++) {
         for (int j = 0; j < 3; j++) {
           _SogoHyoka[i, j] = 0;
           _KotobaKanten[j, i] = 0;

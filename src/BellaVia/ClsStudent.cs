@@ -12,9 +12,9 @@ namespace BellaVia
 
 		public ClsStudent()
 		{
-			_StudentName = new string[45];
-			_Select = new uint[45];
-			for (int i = 0; i < 45; i++)
+			_StudentName = new string[_MaxKumiNin];
+			_Select = new uint[_MaxKumiNin];
+			for (int i = 0; i < _MaxKumiNin; i++)
 			{
 				_StudentName[i] = "";
 				_Select[i] = 0u;

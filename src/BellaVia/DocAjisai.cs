@@ -21,7 +21,7 @@ namespace BellaVia // 写楽/◇Document
         private ClsKamoku _CKamoku = new ClsKamoku();
 
         // 生徒データ
-        private ClsStudent[] _CStudent = new ClsStudent[9];
+        private ClsStudent[] _CStudent = new ClsStudent[_MaxKumi];
         private int[] _Margin = new int[] { 10, 10, 20, 10 };
         private PaperSize _PaperSize;
 
@@ -39,7 +39,7 @@ namespace BellaVia // 写楽/◇Document
             pd.Dispose();
 
             // 生徒数分 書き出し用メモリを作る
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < _MaxKumi; i++)
             {
                 _CStudent[i] = new ClsStudent();
             }

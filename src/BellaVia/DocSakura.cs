@@ -12,9 +12,9 @@ namespace BellaVia
     {
 
         private ClsGakunen _CGakunen =new ClsGakunen();
-        private ClsHomeRoom[] _CHome =new ClsHomeRoom[9];
-        private ClsSogoJikan[] _CSogo=new ClsSogoJikan[9];
-        private ClsStudent[] _CStudent=new ClsStudent[9];
+        private ClsHomeRoom[] _CHome =new ClsHomeRoom[_MaxKumi];
+        private ClsSogoJikan[] _CSogo=new ClsSogoJikan[_MaxKumi];
+        private ClsStudent[] _CStudent=new ClsStudent[_MaxKumi];
         private double[] _Margin= { 10, 10, 20, 10 };
         private System.Drawing.Printing.PaperSize _PaperSize;
         private string _FileFoldaName = "NewData";
@@ -24,7 +24,7 @@ namespace BellaVia
         /// </summary>
         public DocSakura()
         {
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < _MaxKumi; i++)
             {
                 _CStudent[i] = new ClsStudent();
                 _CHome[i] = new ClsHomeRoom();
@@ -54,7 +54,7 @@ namespace BellaVia
             get
             {
 
-                return 9;
+                return _MaxKumi;
             }
         }
 

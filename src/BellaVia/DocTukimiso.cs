@@ -16,22 +16,22 @@ namespace BellaVia
         private BellaVia.ClsGakunen _CGakunen = new BellaVia.ClsGakunen();
         private BellaVia.ClsKyomu _CKyomu = new BellaVia.ClsKyomu();
         private BellaVia.ClsShinro _CShinro = new BellaVia.ClsShinro();
-        private BellaVia.ClsHomeRoom[] _CHome = new ClsHomeRoom[9];
-        private BellaVia.ClsKamoku[,] _CKamoku = new BellaVia.ClsKamoku[19, 9];
-        private BellaVia.ClsSogoJikan[] _CSogo = new BellaVia.ClsSogoJikan[9];
-        private BellaVia.ClsStudent[] _CStudent = new ClsStudent[9];
+        private BellaVia.ClsHomeRoom[] _CHome = new ClsHomeRoom[_MaxKumi];
+        private BellaVia.ClsKamoku[,] _CKamoku = new BellaVia.ClsKamoku[_MaxKyoka, _MaxKamoku];
+        private BellaVia.ClsSogoJikan[] _CSogo = new BellaVia.ClsSogoJikan[_MaxKumi];
+        private BellaVia.ClsStudent[] _CStudent = new ClsStudent[_MaxKumi];
         private int[] _Margin = new Int32[] { 10, 10, 20, 10};
         private PaperSize _PaperSize = new PaperSize("CustomA4", 210, 297);
 
         /// <summary>新規月見草生成・処理</summary>
         public DocTukimiso() : base()
         {
-            for (int i = 0; i < 9; i++)
+            for (int i = 0; i < _MaxKumi; i++)
             {
                 _CStudent[i] = new BellaVia.ClsStudent();
                 _CHome[i] = new BellaVia.ClsHomeRoom();
                 _CSogo[i] = new BellaVia.ClsSogoJikan();
-                for (int j = 0; j < 19; j++)
+                for (int j = 0; j < _MaxKyoka; j++)
                 {
                     _CKamoku[j, i] = new BellaVia.ClsKamoku();
                 }
@@ -537,17 +537,17 @@ namespace BellaVia
                         ClsGakunen myGakunen = (ClsGakunen)formatter.Deserialize(stream);
                         ClsKyomu myKyomu = (ClsKyomu)formatter.Deserialize(stream);
                         ClsShinro myShinro = (ClsShinro)formatter.Deserialize(stream);
-                        ClsKamoku[,] myKamoku = new ClsKamoku[19, 9];
-                        ClsHomeRoom[] myHome = new ClsHomeRoom[9];
-                        ClsSogoJikan[] mySogo = new ClsSogoJikan[9];
-                        for (int i = 0; i < 19; i++)
+                        ClsKamoku[,] myKamoku = new ClsKamoku[_MaxKyoka, _MaxKamoku];
+                        ClsHomeRoom[] myHome = new ClsHomeRoom[_MaxKumi];
+                        ClsSogoJikan[] mySogo = new ClsSogoJikan[_MaxKumi];
+                        for (int i = 0; i < _MaxKyoka; i++)
                         {
-                            for (int j = 0; j < 9; j++)
+                            for (int j = 0; j < _MaxKamoku; j++)
                             {
                                 myKamoku[i, j] = (ClsKamoku)formatter.Deserialize(stream);
                             }
                         }
-                        for (Int32 i = 0; i < 9; i++)
+                        for (Int32 i = 0; i < _MaxKumi; i++)
                         {
                             myHome[i] = (ClsHomeRoom)formatter.Deserialize(stream);
                             mySogo[i] = (ClsSogoJikan)formatter.Deserialize(stream);
@@ -618,14 +618,14 @@ namespace BellaVia
                         this._CGakunen = (ClsGakunen)formatter.Deserialize(stream);
                         this._CKyomu = (ClsKyomu)formatter.Deserialize(stream);
                         this._CShinro = (ClsShinro)formatter.Deserialize(stream);
-                        for (int i = 0; i < 19; i++)
+                        for (int i = 0; i < _MaxKyoka; i++)
                         {
-                            for (int j = 0; j < 9; j++)
+                            for (int j = 0; j < _MaxKamoku; j++)
                             {
                                 this._CKamoku[i, j] = (ClsKamoku)formatter.Deserialize(stream);
                             }
                         }
-                        for (Int32 i = 0; i < 9; i++)
+                        for (Int32 i = 0; i < _MaxKumi; i++)
                         {
                             this._CHome[i] = (ClsHomeRoom)formatter.Deserialize(stream);
                             this._CSogo[i] = (ClsSogoJikan)formatter.Deserialize(stream);
@@ -710,14 +710,14 @@ namespace BellaVia
 
                     Int32 j;
                     Int32 i;
-                    for (i = 0; i < 19; i++)
+                    for (i = 0; i < _MaxKyoka; i++)
                     {
-                        for (j = 0; j < 9; j++)
+                        for (j = 0; j < _MaxKamoku; j++)
                         {
                             formatter.Serialize(stream, this._CKamoku[i, j]);
                         }
                     }
-                    for (i = 0; i < 9; i++)
+                    for (i = 0; i < _MaxKumi; i++)
                     {
                         formatter.Serialize(stream, this._CHome[i]);
                         formatter.Serialize(stream, this._CSogo[i]);
@@ -744,7 +744,7 @@ namespace BellaVia
             ofd.Filter = "向日葵7 files (*.gh7)|*.gh7";
             ofd.FilterIndex = 1;
             ofd.RestoreDirectory = true;
-            ofd.InitialDirectory = this.GetFilePath(2);
+            ofd.InitialDirectory = this.GetFilePath(FileKind.cHimawari7);
             if (ofd.ShowDialog() == DialogResult.OK)
             {
                 String fileName = ofd.FileName;
@@ -761,7 +761,7 @@ namespace BellaVia
                     try
                     {
                         OnFileZipOpen(tmpFile, new System.IO.FileInfo(fileName));
-                        this.SetFileName(2, fileName);
+                        this.SetFileName(FileKind.cHimawari7, fileName);
                         using (Stream stream = File.OpenRead(tmpFile.FullName))
                         {
                             IFormatter formatter = new BinaryFormatter { Binder = new DocBinder() };
@@ -814,13 +814,13 @@ namespace BellaVia
             s.FilterIndex = 1;
             s.RestoreDirectory = true;
             s.FileName = "h" + Convert.ToString(this._CGakunen.Gakunen + 1) + "Home" + Convert.ToString(myKumi + 1) + ".gh7";
-            s.InitialDirectory = this.GetFilePath(2);
+            s.InitialDirectory = this.GetFilePath(FileKind.cHimawari7);
             MessageBox.Show("選択された科目のデフォルトファイル名を表示します\r\n必要に応じて変更してください\r\nまた、保存先には十分気を付けてください", "保存における注意事項", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             if (s.ShowDialog() == DialogResult.OK)
             {
                 String fileName = s.FileName;
                 Cursor.Current = Cursors.WaitCursor;
-                this.SetFileName(2, fileName);
+                this.SetFileName(FileKind.cHimawari7, fileName);
                 if (File.Exists(fileName))
                 {
                     String tmpFile = fileName.Replace(".gh7", ".$h7");
@@ -1061,7 +1061,7 @@ namespace BellaVia
             {
                 return 9;
             }
-            return this._CKamoku[myKyokaId, myKamokuId].GetSotenKiso(myAb, myTestId, 45 * myKumi + myBan);
+            return this._CKamoku[myKyokaId, myKamokuId].GetSotenKiso(myAb, myTestId, _MaxKumiNin * myKumi + myBan);
         }
 
         public Int32 GetKamokuSoten(Int32 myKyokaId, Int32 myKamokuId, Int32 myAb, Int32 myTestId, Int32 myId)
@@ -1075,7 +1075,7 @@ namespace BellaVia
             {
                 return 9;
             }
-            return this._CKamoku[myKyokaId, myKamokuId].GetHyokaKiso(myAb, myGakki, 45 * myKumi + myBan);
+            return this._CKamoku[myKyokaId, myKamokuId].GetHyokaKiso(myAb, myGakki, _MaxKumiNin * myKumi + myBan);
         }
 
         public Int32 GetKamokuHyoka(Int32 myKyokaId, Int32 myKamokuId, Int32 myAb, Int32 myGakki, Int32 myId)
@@ -1090,7 +1090,7 @@ namespace BellaVia
             {
                 return 9;
             }
-            return this._CKamoku[myKyokaId, myKamokuId].GetHyokaKiso(myAb, myGakki, 45 * myKumi + myBan);
+            return this._CKamoku[myKyokaId, myKamokuId].GetHyokaKiso(myAb, myGakki, _MaxKumiNin * myKumi + myBan);
         }
 
         public string GetKamokuKanten(Int32 myKyokaId, Int32 myKamokuId, Int32 myAb, Int32 myGakki, Int32 myKumi, Int32 myBan)
@@ -1533,7 +1533,7 @@ namespace BellaVia
         {
             get
             {
-                return 19;
+                return _MaxKyoka;
             }
         }
 
@@ -1541,7 +1541,7 @@ namespace BellaVia
         {
             get
             {
-                return 9;
+                return _MaxKamoku;
             }
         }
 
@@ -1549,7 +1549,7 @@ namespace BellaVia
         {
             get
             {
-                return 3;
+                return _MaxAbc;
             }
         }
 
@@ -1557,7 +1557,7 @@ namespace BellaVia
         {
             get
             {
-                return 9;
+                return _MaxKumi;
             }
         }
 
@@ -1694,7 +1694,7 @@ namespace BellaVia
                                 this._CGakunen = new BellaVia.ClsGakunen();
                                 this._CKyomu = new BellaVia.ClsKyomu();
                                 this._CShinro = new BellaVia.ClsShinro();
-                                for (Int32 i = 0; i < 9; i++)
+                                for (Int32 i = 0; i < _MaxKumi; i++)
                                 {
                                     this._CHome[i] = new BellaVia.ClsHomeRoom();
                                     this._CStudent[i] = new BellaVia.ClsStudent();
@@ -1705,7 +1705,7 @@ namespace BellaVia
                                 {
                                     this._CGakunen.SetHyokaDankai(i, docTukimiso.GetHyokaDankai(i));
                                 }
-                                for (Int32 i = 0; i < 9; i++)
+                                for (Int32 i = 0; i < _MaxKumi; i++)
                                 {
                                     this._CGakunen.SetRuikeiId(i, docTukimiso.GetRuikeiId(i));
                                     this._CGakunen.SetRuikeiName(i, docTukimiso.GetRuikeiNameId(i));
@@ -1725,11 +1725,11 @@ namespace BellaVia
                                     this._CGakunen.SetKotobaName(i, true, docTukimiso.GetKotobaName(i, true));
                                     this._CGakunen.SetKotobaName(i, false, docTukimiso.GetKotobaName(i, false));
                                 }
-                                for (Int32 i = 0; i < 19; i++)
+                                for (Int32 i = 0; i < _MaxKyoka; i++)
                                 {
                                     this._CGakunen.SetKyokaName(i, true, docTukimiso.GetKyokaName(i, true));
                                     this._CGakunen.SetKyokaName(i, false, docTukimiso.GetKyokaName(i, false));
-                                    for (Int32 j = 0; j < 9; j++)
+                                    for (Int32 j = 0; j < _MaxKamoku; j++)
                                     {
                                         this._CKamoku[i, j] = new BellaVia.ClsKamoku();
                                         this._CKamoku[i, j].SetKamokuName(docTukimiso.GetKamokuName(i, j));
