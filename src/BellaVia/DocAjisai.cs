@@ -174,14 +174,14 @@ namespace BellaVia // 写楽/◇Document
             // バックアップを取る
             if (File.Exists(GetFileNameFull(1)))
             {
-                string newFile = Path.ChangeExtension(GetFileNameFull(1), "$a7");
+                string backupFile = Path.ChangeExtension(GetFileNameFull(1), "$a7");
 
-                if (File.Exists(newFile))
+                if (File.Exists(backupFile))
                 {
-                    File.Delete(newFile);
+                    File.Delete(backupFile);
                 }
 
-                File.Move(GetFileNameFull(1), newFile);
+                File.Move(GetFileNameFull(1), backupFile);
             }
 
 

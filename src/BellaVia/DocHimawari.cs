@@ -139,16 +139,16 @@ namespace BellaVia
             if (File.Exists(this.GetFileNameFull(FileKind.cHimawari7)))
             {
                 //ファイルが存在する場合は、既存のファイルの拡張子を変えて退避する
-                string tmp = System.IO.Path.ChangeExtension(this.GetFileNameFull(FileKind.cHimawari7), @"$h7");
-                if (File.Exists(tmp))
+                string backupFile = System.IO.Path.ChangeExtension(this.GetFileNameFull(FileKind.cHimawari7), @"$h7");
+                if (File.Exists(backupFile))
                 {
-                    File.Delete(tmp);
+                    File.Delete(backupFile);
                 }
-                File.Move(this.GetFileNameFull(FileKind.cHimawari7), tmp);
+                File.Move(this.GetFileNameFull(FileKind.cHimawari7), backupFile);
             }
-            FileInfo mybackup = new FileInfo(Path.GetTempFileName());
+            FileInfo mytmp = new FileInfo(Path.GetTempFileName());
 
-            using (Stream strTmp = mybackup.OpenWrite())
+            using (Stream strTmp = mytmp.OpenWrite())
             {
                 this._CGakunen.FilePassSchool = this.PassSchool;
                 this._CGakunen.FilePassWord = this.PassWord;
@@ -168,9 +168,9 @@ namespace BellaVia
                 //バッファのクリア
                 strTmp.Flush();
             }
-            this.OnFileZipSave(mybackup, new System.IO.FileInfo(this.GetFileNameFull(FileKind.cHimawari7)));
+            this.OnFileZipSave(mytmp, new System.IO.FileInfo(this.GetFileNameFull(FileKind.cHimawari7)));
             this.OnFileYomitori(this.GetFileNameFull(FileKind.cHimawari7), myBln);
-            mybackup.Delete();
+            mytmp.Delete();
             Cursor.Current = Cursors.Default;
 
             return true;

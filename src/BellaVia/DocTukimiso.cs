@@ -37,11 +37,11 @@ namespace BellaVia
                 }
             }
             PrintDocument printDocument = new PrintDocument();
-            foreach (PaperSize PaperSize in printDocument.PrinterSettings.PaperSizes)
+            foreach (PaperSize paperSize in printDocument.PrinterSettings.PaperSizes)
             {
-                if (PaperSize.Kind == PaperKind.A4)
+                if (paperSize.Kind == PaperKind.A4)
                 {
-                    this._PaperSize = PaperSize;
+                    this._PaperSize = paperSize;
                 }
             }
             printDocument.Dispose();
@@ -232,14 +232,14 @@ namespace BellaVia
                                         this._CKamoku[k, l].SetKozaId(o, m, docTukimiso.GetKamokuKozaId(k, l, o, m + 1));
                                         for (int p = 0; p < 45; p++)
                                         {
-                                            int i2 = docTukimiso.GetKamokuHyokaKiso(k, l, m + 1, n, o * 45 + p);
-                                            if (i2 == 5)
+                                            int hyokaKiso = docTukimiso.GetKamokuHyokaKiso(k, l, m + 1, n, o * 45 + p);
+                                            if (hyokaKiso == 5)
                                             {
                                                 this._CKamoku[k, l].SetHyoka(m, n, o * 45 + p, docTukimiso.GetKamokuHyoka(k, l, m + 1, n, o * 45 + p), 9);
                                             }
                                             else
                                             {
-                                                this._CKamoku[k, l].SetHyoka(m, n, o * 45 + p, docTukimiso.GetKamokuHyoka(k, l, m + 1, n, o * 45 + p), i2);
+                                                this._CKamoku[k, l].SetHyoka(m, n, o * 45 + p, docTukimiso.GetKamokuHyoka(k, l, m + 1, n, o * 45 + p), hyokaKiso);
                                             }
                                             this._CKamoku[k, l].SetKekka(m, n, o * 45 + p, docTukimiso.GetKamokuKekka(k, l, n, o * 45 + p, m + 1));
                                         }
@@ -555,7 +555,7 @@ namespace BellaVia
                         BellaVia.ClsStudent[] myStudent = (BellaVia.ClsStudent[])formatter.Deserialize(stream);
                         Int32[] myMargin = (Int32[])formatter.Deserialize(stream);
                         PaperSize myPaperSize = (PaperSize)formatter.Deserialize(stream);
-                        string str2 = (string)formatter.Deserialize(stream);
+                        string myFontName = (string)formatter.Deserialize(stream);
                         if ((myGakunen.FilePassSchool == PassSchool) && (myGakunen.FilePassWord == PassWord))
                         {
                             this._CGakunen = myGakunen;
@@ -567,7 +567,7 @@ namespace BellaVia
                             this._CStudent = myStudent;
                             this._Margin = myMargin;
                             this._PaperSize = myPaperSize;
-                            this.SetFontName(str2);
+                            this.SetFontName(myFontName);
                             this.SetFileName(0, myFileName);
                             bln = true;
                         }
@@ -691,12 +691,12 @@ namespace BellaVia
                 this.SetFileName(0, fileName);
                 if (File.Exists(fileName))
                 {
-                    String tmpFile = System.IO.Path.ChangeExtension(fileName, "$t7");
-                    if (File.Exists(tmpFile))
+                    String backupFile = System.IO.Path.ChangeExtension(fileName, "$t7");
+                    if (File.Exists(backupFile))
                     {
-                        File.Delete(tmpFile);
+                        File.Delete(backupFile);
                     }
-                    File.Move(fileName, tmpFile);
+                    File.Move(fileName, backupFile);
                 }
                 FileInfo fileInfo = new FileInfo(System.IO.Path.GetTempFileName());
                 using (Stream stream = fileInfo.OpenWrite())
@@ -823,12 +823,12 @@ namespace BellaVia
                 this.SetFileName(FileKind.cHimawari7, fileName);
                 if (File.Exists(fileName))
                 {
-                    String tmpFile = fileName.Replace(".gh7", ".$h7");
-                    if (File.Exists(tmpFile))
+                    String backupFile = fileName.Replace(".gh7", ".$h7");
+                    if (File.Exists(backupFile))
                     {
-                        File.Delete(tmpFile);
+                        File.Delete(backupFile);
                     }
-                    File.Move(fileName, tmpFile);
+                    File.Move(fileName, backupFile);
                 }
                 FileInfo fileInfo = new FileInfo(System.IO.Path.GetTempFileName());
                 using (Stream stream = fileInfo.OpenWrite())
@@ -938,12 +938,12 @@ namespace BellaVia
                 this.SetFileName(1, fileName);
                 if (File.Exists(fileName))
                 {
-                    String tmpFile = fileName.Replace(".ga7", ".$a7");
-                    if (File.Exists(tmpFile))
+                    String backupFile = fileName.Replace(".ga7", ".$a7");
+                    if (File.Exists(backupFile))
                     {
-                        File.Delete(tmpFile);
+                        File.Delete(backupFile);
                     }
-                    File.Move(fileName, tmpFile);
+                    File.Move(fileName, backupFile);
                 }
                 FileInfo fileInfo = new FileInfo(System.IO.Path.GetTempFileName());
                 using (Stream stream = fileInfo.OpenWrite())
@@ -1000,14 +1000,14 @@ namespace BellaVia
             return this._CKamoku[myKyokaId, myKamokuId].GetShinroName(myAb);
         }
 
-        public void SetShinroName(Int32 myKyokaId, Int32 myKamokuId, String newTestName)
+        public void SetShinroName(Int32 myKyokaId, Int32 myKamokuId, String newShinroName)
         {
-            this._CKamoku[myKyokaId, myKamokuId].SetShinroName(newTestName);
+            this._CKamoku[myKyokaId, myKamokuId].SetShinroName(newShinroName);
         }
 
-        public void SetShinroName(Int32 myKyokaId, Int32 myKamokuId, Int32 myAb, String newTestName)
+        public void SetShinroName(Int32 myKyokaId, Int32 myKamokuId, Int32 myAb, String newShinroName)
         {
-            this._CKamoku[myKyokaId, myKamokuId].SetShinroName(myAb, newTestName);
+            this._CKamoku[myKyokaId, myKamokuId].SetShinroName(myAb, newShinroName);
         }
 
         public Int32 GetKamokuTanni(Int32 myKyokaId, Int32 myKamokuId, Int32 myKumi)
@@ -1095,81 +1095,81 @@ namespace BellaVia
 
         public string GetKamokuKanten(Int32 myKyokaId, Int32 myKamokuId, Int32 myAb, Int32 myGakki, Int32 myKumi, Int32 myBan)
         {
-            string str = "";
-            int num = 0;
+            string kanten = "";
+            int level = 0;
             for (Int32 i = 0; i < 3; i++)
             {
-                Int32 tmpInt = GetKamokuKantenKiso(myKyokaId, myKamokuId, myAb, myGakki, i, myKumi, myBan);
-                switch (tmpInt)
+                Int32 kiso = GetKamokuKantenKiso(myKyokaId, myKamokuId, myAb, myGakki, i, myKumi, myBan);
+                switch (kiso)
                 {
                     case 0:
-                        if (num < 2)
+                        if (level < 2)
                         {
-                            str += "_";
+                            kanten += "_";
                         }
                         break;
                     case 1:
-                        if (num < 2)
+                        if (level < 2)
                         {
                             switch (this._CKamoku[myKyokaId, myKamokuId].GetKanten(myAb, myGakki, i, myKumi, myBan))
                             {
                                 case 1:
-                                    str += "C";
+                                    kanten += "C";
                                     break;
                                 case 2:
-                                    str += "B";
+                                    kanten += "B";
                                     break;
                                 case 3:
-                                    str += "A";
+                                    kanten += "A";
                                     break;
                                 case 4:
-                                    str += "E";
+                                    kanten += "E";
                                     break;
                                 default:
-                                    str += "*";
+                                    kanten += "*";
                                     break;
                             }
                         }
                         break;
                     case 2:
-                        if (num < 2)
+                        if (level < 2)
                         {
-                            str = "保留";
-                            num = 2;
+                            kanten = "保留";
+                            level = 2;
                         }
                         break;
                     case 3:
-                        if (num < 3)
+                        if (level < 3)
                         {
-                            str = "休学";
-                            num = 3;
+                            kanten = "休学";
+                            level = 3;
                         }
                         break;
                     case 4:
-                        if (num < 4)
+                        if (level < 4)
                         {
-                            str = "退学";
-                            num = 4;
+                            kanten = "退学";
+                            level = 4;
                         }
                         break;
                     case 5:
-                        if (num < 5)
+                        if (level < 5)
                         {
-                            str = "転学";
-                            num = 5;
+                            kanten = "転学";
+                            level = 5;
                         }
                         break;
                     case 9:
-                        str = "----";
-                        num = 9;
+                        kanten = "----";
+                        level = 9;
                         break;
                     default:
-                        str = "-Err";
-                        num = 9;
+                        kanten = "-Err";
+                        level = 9;
                         break;
                 }
             }
-            return str;
+            return kanten;
 
         }
 
@@ -1359,19 +1359,19 @@ namespace BellaVia
 
         public Int32 GetHomeNichiAll(Int32 myKumi, Int32 myBan, Int32 myGakki, Int32 myNichi, Boolean myKikan)
         {
-            Int32 num = 0;
+            Int32 nichi = 0;
             if (myKikan)
             {
-                num += this._CHome[myKumi].GetNichi(myBan, myGakki, myNichi);
+                nichi += this._CHome[myKumi].GetNichi(myBan, myGakki, myNichi);
             }
             else
             {
                 for (Int32 i = 0; i <= myGakki; i++)
                 {
-                    num += this._CHome[myKumi].GetNichi(myBan, i, myNichi);
+                    nichi += this._CHome[myKumi].GetNichi(myBan, i, myNichi);
                 }
             }
-            return num;
+            return nichi;
         }
 
         public Int32 GetSogoTanni(Int32 myKumi)

@@ -357,9 +357,9 @@ namespace CalleTia
             return _CKamoku[myKyokaId, myKamokuId].GetShinroName(myAb);
         }
 
-        public void SetShinroName(int myKyokaId, int myKamokuId, int myAb, string newTestName)
+        public void SetShinroName(int myKyokaId, int myKamokuId, int myAb, string newShinroName)
         {
-            _CKamoku[myKyokaId, myKamokuId].SetShinroName(myAb, newTestName);
+            _CKamoku[myKyokaId, myKamokuId].SetShinroName(myAb, newShinroName);
         }
 
         public int GetKamokuTanni(int myKyokaId, int myKamokuId, int myKumi, int myAb)

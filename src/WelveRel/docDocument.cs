@@ -127,7 +127,7 @@ namespace WelveRel
             }
         }
         /// <summary>
-        /// 高1の系統
+        /// パスワード
         /// </summary>
         protected string passWord
         {
