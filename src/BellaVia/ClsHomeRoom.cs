@@ -40,32 +40,32 @@ namespace BellaVia
 
 		public int GetNichi(int myBan, int myGakki, int myDays)
 		{
-			uint num = _Days[myBan, myDays];
+			uint nichi = _Days[myBan, myDays];
 			for (int i = 0; i < myGakki; i++)
 			{
-				num /= 1000u;
+				nichi /= 1000u;
 			}
-			return Convert.ToInt32(num % 1000u);
+			return Convert.ToInt32(nichi % 1000u);
 		}
 
 		public void SetNichi(int myBan, int myGakki, int myDays, int newNichi)
 		{
-			int[] array = new int[3];
+			int[] nichi = new int[3];
 			for (int i = 0; i < 3; i++)
 			{
 				if (i == myGakki)
 				{
-					array[i] = newNichi;
+					nichi[i] = newNichi;
 				}
 				else
 				{
-					array[i] = GetNichi(myBan, i, myDays);
+					nichi[i] = GetNichi(myBan, i, myDays);
 				}
 			}
 			_Days[myBan, myDays] = 0u;
 			for (int j = 0; j < 3; j++)
 			{
-				_Days[myBan, myDays] = _Days[myBan, myDays] * 1000u + Convert.ToUInt32(array[3 - j - 1]);
+				_Days[myBan, myDays] = _Days[myBan, myDays] * 1000u + Convert.ToUInt32(nichi[3 - j - 1]);
 			}
 		}
 
@@ -81,12 +81,12 @@ namespace BellaVia
 
 		public bool GetKetu(int myBan, int myFlag, int myNichi)
 		{
-			uint num = _StudentKetu[myBan, myNichi];
+			uint ketu = _StudentKetu[myBan, myNichi];
 			for (int i = 0; i < myFlag; i++)
 			{
-				num /= 10u;
+				ketu /= 10u;
 			}
-			if (num % 10u == 0)
+			if (ketu % 10u == 0)
 			{
 				return false;
 			}
@@ -95,23 +95,23 @@ namespace BellaVia
 
 		public void SetKetu(int myBan, int myFlag, int myNichi, bool newKetu)
 		{
-			bool[] array = new bool[5];
+			bool[] ketu = new bool[5];
 			for (int i = 0; i < 5; i++)
 			{
 				if (i == myFlag)
 				{
-					array[i] = newKetu;
+					ketu[i] = newKetu;
 				}
 				else
 				{
-					array[i] = GetKetu(myBan, i, myNichi);
+					ketu[i] = GetKetu(myBan, i, myNichi);
 				}
 			}
 			int ketuRiyuId = GetKetuRiyuId(myBan, myNichi);
 			_StudentKetu[myBan, myNichi] = 0u;
 			for (int j = 0; j < 5; j++)
 			{
-				if (array[4 - j])
+				if (ketu[4 - j])
 				{
 					_StudentKetu[myBan, myNichi] = _StudentKetu[myBan, myNichi] * 10 + 1;
 				}
@@ -130,8 +130,8 @@ namespace BellaVia
 
 		public void SetKetuRiyuId(int myBan, int myNichi, int newKetu)
 		{
-			uint num = _StudentKetu[myBan, myNichi] % 100000u;
-			_StudentKetu[myBan, myNichi] = Convert.ToUInt32(newKetu) * 100000u + num;
+			uint d = _StudentKetu[myBan, myNichi] % 100000u;
+			_StudentKetu[myBan, myNichi] = Convert.ToUInt32(newKetu) * 100000u + d;
 		}
 
 		public string GetKetuAnother(int myBan, int myNichi)
@@ -146,32 +146,32 @@ namespace BellaVia
 
 		public int GetShibo(int myId, int myShibo)
 		{
-			uint num = _StudentKeito[myId];
+			uint keito = _StudentKeito[myId];
 			for (int i = 0; i < myShibo; i++)
 			{
-				num /= 100u;
+				keito /= 100u;
 			}
-			return Convert.ToInt32(num % 100u);
+			return Convert.ToInt32(keito % 100u);
 		}
 
 		public void SetShibo(int myId, int myShibo, int newKeito)
 		{
-			int[] array = new int[3];
+			int[] keito = new int[3];
 			for (int i = 0; i < 3; i++)
 			{
 				if (i == myShibo)
 				{
-					array[i] = newKeito;
+					keito[i] = newKeito;
 				}
 				else
 				{
-					array[i] = GetShibo(myId, i);
+					keito[i] = GetShibo(myId, i);
 				}
 			}
 			_StudentKeito[myId] = 0u;
 			for (int j = 0; j < 3; j++)
 			{
-				_StudentKeito[myId] = _StudentKeito[myId] * 100u + Convert.ToUInt32(array[2 - j]);
+				_StudentKeito[myId] = _StudentKeito[myId] * 100u + Convert.ToUInt32(keito[2 - j]);
 			}
 		}
 	}

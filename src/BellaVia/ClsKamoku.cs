@@ -168,79 +168,79 @@ namespace BellaVia
 
 		public int GetKamokuTanni(int myKumi)
 		{
-			uint num = 0u;
-			uint num2 = 0u;
+			uint sum = 0u;
+			uint tanni = 0u;
 			for (int i = 0; i < 3; i++)
 			{
-				num2 = _KamokuTanni[i];
+				tanni = _KamokuTanni[i];
 				for (int j = 0; j < myKumi; j++)
 				{
-					num2 /= 10u;
+					tanni /= 10u;
 				}
-				num += num2 % 10u;
+				sum += tanni % 10u;
 			}
-			return Convert.ToInt32(num);
+			return Convert.ToInt32(sum);
 		}
 
 		public int GetKamokuTanni(int myAb, int myKumi)
 		{
-			uint num = _KamokuTanni[myAb];
+			uint tanni = _KamokuTanni[myAb];
 			for (int i = 0; i < myKumi; i++)
 			{
-				num /= 10u;
+				tanni /= 10u;
 			}
-			return Convert.ToInt32(num % 10u);
+			return Convert.ToInt32(tanni % 10u);
 		}
 
 		public void SetKamokuTanni(int myAb, int myKumi, int newTanni)
 		{
-			int[] array = new int[9];
+			int[] tanni = new int[9];
 			for (int i = 0; i < 9; i++)
 			{
 				if (i == myKumi)
 				{
-					array[i] = newTanni;
+					tanni[i] = newTanni;
 				}
 				else
 				{
-					array[i] = GetKamokuTanni(myAb, i);
+					tanni[i] = GetKamokuTanni(myAb, i);
 				}
 			}
 			_KamokuTanni[myAb] = 0u;
 			for (int j = 0; j < 9; j++)
 			{
-				_KamokuTanni[myAb] = _KamokuTanni[myAb] * 10u + Convert.ToUInt32(array[9 - j - 1]);
+				_KamokuTanni[myAb] = _KamokuTanni[myAb] * 10u + Convert.ToUInt32(tanni[9 - j - 1]);
 			}
 		}
 
 		public int GetKozaId(int myKumi, int myAb)
 		{
-			uint num = _KozaId[myAb];
+			uint kozaId = _KozaId[myAb];
 			for (int i = 0; i < myKumi; i++)
 			{
-				num /= 10u;
+				kozaId /= 10u;
 			}
-			return Convert.ToInt32(num % 10u);
+			return Convert.ToInt32(kozaId % 10u);
 		}
 
 		public void SetKozaId(int myKumi, int myAb, int newKozaId)
 		{
-			int[] array = new int[9];
+			int[] kozaId = new int[9];
 			for (int i = 0; i < 9; i++)
 			{
 				if (i == myKumi)
 				{
-					array[i] = newKozaId;
+					kozaId[i] = newKozaId;
 				}
 				else
 				{
-					array[i] = GetKozaId(i, myAb);
+					kozaId[i] = GetKozaId(i, myAb);
 				}
 			}
 			_KozaId[myAb] = 0u;
 			for (int j = 0; j < 9; j++)
 			{
-				_KozaId[myAb] = _KozaId[myAb] * 10u + Convert.ToUInt32(array[9 - j - 1]);
+				_KozaId[myAb] = _KozaId[myAb] * 10u + Convert.ToUInt32(kozaId[9 - j - 1]);
 			}
 		}
 
@@ -256,48 +256,48 @@ namespace BellaVia
 
 		public int GetJikan(int myKumi, int myGakki)
 		{
-			uint num = 0u;
+			uint sum = 0u;
 			for (int i = 0; i < 3; i++)
 			{
-				uint num2 = _Jikan[i, myKumi];
-				num += num2 % 1000;
+				uint jikan = _Jikan[i, myKumi];
+				sum += jikan % 1000;
 				for (int j = 0; j < myGakki; j++)
 				{
-					num2 /= 1000u;
-					num += num2 % 1000;
+					jikan /= 1000u;
+					sum += jikan % 1000;
 				}
 			}
-			return Convert.ToInt32(num);
+			return Convert.ToInt32(sum);
 		}
 
 		public int GetJikan(int myAb, int myKumi, int myGakki)
 		{
-			uint num = _Jikan[myAb, myKumi];
+			uint jikan = _Jikan[myAb, myKumi];
 			for (int i = 0; i < myGakki; i++)
 			{
-				num /= 1000u;
+				jikan /= 1000u;
 			}
-			return Convert.ToInt32(num % 1000u);
+			return Convert.ToInt32(jikan % 1000u);
 		}
 
 		public void SetJikan(int myAb, int myKumi, int myGakki, int newJikan)
 		{
-			int[] array = new int[3];
+			int[] jikan = new int[3];
 			for (int i = 0; i < 3; i++)
 			{
 				if (i == myGakki)
 				{
-					array[i] = newJikan;
+					jikan[i] = newJikan;
 				}
 				else
 				{
-					array[i] = GetJikan(myAb, myKumi, i);
+					jikan[i] = GetJikan(myAb, myKumi, i);
 				}
 			}
-			_Jikan[myAb, myKumi] = Convert.ToUInt32(array[2]);
+			_Jikan[myAb, myKumi] = Convert.ToUInt32(jikan[2]);
 			for (int j = 1; j < 3; j++)
 			{
-				_Jikan[myAb, myKumi] = _Jikan[myAb, myKumi] * 1000u + Convert.ToUInt32(array[2 - j]);
+				_Jikan[myAb, myKumi] = _Jikan[myAb, myKumi] * 1000u + Convert.ToUInt32(jikan[2 - j]);
 			}
 		}
 

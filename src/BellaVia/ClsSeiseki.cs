@@ -24,14 +24,14 @@ namespace BellaVia
 			}
 			set
 			{
-				uint num = _Sentaku / 10u;
+				uint d = _Sentaku / 10u;
 				if (value)
 				{
-					_Sentaku = num * 10u + 1;
+					_Sentaku = d * 10u + 1;
 				}
 				else
 				{
-					_Sentaku = num * 10u;
+					_Sentaku = d * 10u;
 				}
 			}
 		}
@@ -44,9 +44,9 @@ namespace BellaVia
 			}
 			set
 			{
-				uint num = _Sentaku / 100u;
-				uint num2 = _Sentaku % 10u;
-				_Sentaku = (num * 10 + Convert.ToUInt32(value)) * 10 + num2;
+				uint d1 = _Sentaku / 100u;
+				uint d2 = _Sentaku % 10u;
+				_Sentaku = (d1 * 10 + Convert.ToUInt32(value)) * 10 + d2;
 			}
 		}
 
@@ -72,60 +72,60 @@ namespace BellaVia
 		{
 			if ((myTestId / 15 == 1) || Sentaku)
 			{
-				uint num = _Soten[myTestId, 1];
+				uint kiso = _Soten[myTestId, 1];
 				for (int i = 0; i < myAb; i++)
 				{
-					num /= 1000u;
+					kiso /= 1000u;
 				}
-				return Convert.ToInt32(num % 10u);
+				return Convert.ToInt32(kiso % 10u);
 			}
 			return 0;
 		}
 
 		public int GetSoten(int myAb, int myTestId)
 		{
-			uint num = _Soten[myTestId, 0];
+			uint soten = _Soten[myTestId, 0];
 			for (int i = 0; i < myAb; i++)
 			{
-				num /= 1000u;
+				soten /= 1000u;
 			}
-			return Convert.ToInt32(num % 1000u);
+			return Convert.ToInt32(soten % 1000u);
 		}
 
 		public void SetSoten(int myAb, int myTestId, int newSoten, int newKiso)
 		{
-			uint[,] array = new uint[3, 2];
-			uint num = _Soten[myTestId, 0];
-			uint num2 = _Soten[myTestId, 1];
+			uint[,] packed = new uint[3, 2];
+			uint soten = _Soten[myTestId, 0];
+			uint kiso = _Soten[myTestId, 1];
 			for (int i = 0; i < 3; i++)
 			{
 				if (i == myAb)
 				{
-					array[i, 0] = Convert.ToUInt32(newSoten);
-					array[i, 1] = num2 / 10u % 100u * 10u + Convert.ToUInt32(newKiso);
+					packed[i, 0] = Convert.ToUInt32(newSoten);
+					packed[i, 1] = kiso / 10u % 100u * 10u + Convert.ToUInt32(newKiso);
 				}
 				else
 				{
-					array[i, 0] = num % 1000u;
-					array[i, 1] = num2 % 1000u;
+					packed[i, 0] = soten % 1000u;
+					packed[i, 1] = kiso % 1000u;
 				}
-				num /= 1000u;
-				num2 /= 1000u;
+				soten /= 1000u;
+				kiso /= 1000u;
 			}
-			_Soten[myTestId, 0] = (array[2, 0] * 1000u + array[1, 0]) * 1000u + array[0, 0];
-			_Soten[myTestId, 1] = (array[2, 1] * 1000u + array[1, 1]) * 1000u + array[0, 1];
+			_Soten[myTestId, 0] = (packed[2, 0] * 1000u + packed[1, 0]) * 1000u + packed[0, 0];
+			_Soten[myTestId, 1] = (packed[2, 1] * 1000u + packed[1, 1]) * 1000u + packed[0, 1];
 		}
 
 		public int GetHyokaKiso(int myAb, int myGakki)
 		{
 			if (Sentaku)
 			{
-				uint num = _Hyoka[myGakki, 0];
+				uint hyoka = _Hyoka[myGakki, 0];
 				for (int i = 0; i < myAb; i++)
 				{
-					num /= 1000u;
+					hyoka /= 1000u;
 				}
-				return Convert.ToInt32(num % 10u);
+				return Convert.ToInt32(hyoka % 10u);
 			}
 			return 0;
 		}
@@ -134,75 +134,75 @@ namespace BellaVia
 		{
 			if (Sentaku)
 			{
-				uint num = _Hyoka[myGakki, 0];
+				uint hyoka = _Hyoka[myGakki, 0];
 				for (int i = 0; i < myAb; i++)
 				{
-					num /= 1000u;
+					hyoka /= 1000u;
 				}
-				num /= 10u;
-				return Convert.ToInt32(num % 100u);
+				hyoka /= 10u;
+				return Convert.ToInt32(hyoka % 100u);
 			}
 			return 0;
 		}
 
 		public void SetHyoka(int myAb, int myGakki, int newHyoka, int newKiso)
 		{
-			uint[] array = new uint[3];
-			uint num = _Hyoka[myGakki, 0] / 10u;
-			uint num2 = _Hyoka[myGakki, 0];
+			uint[] packed = new uint[3];
+			uint hyoka = _Hyoka[myGakki, 0] / 10u;
+			uint kiso = _Hyoka[myGakki, 0];
 			for (int i = 0; i < 3; i++)
 			{
 				if (i == myAb)
 				{
-					array[i] = Convert.ToUInt32(newHyoka) * 10u + Convert.ToUInt32(newKiso);
+					packed[i] = Convert.ToUInt32(newHyoka) * 10u + Convert.ToUInt32(newKiso);
 				}
 				else
 				{
-					array[i] = num % 100u * 10u + num2 % 10u;
+					packed[i] = hyoka % 100u * 10u + kiso % 10u;
 				}
-				num /= 1000u;
-				num2 /= 1000u;
+				hyoka /= 1000u;
+				kiso /= 1000u;
 			}
-			_Hyoka[myGakki, 0] = (array[2] * 1000u + array[1]) * 1000u + array[0];
+			_Hyoka[myGakki, 0] = (packed[2] * 1000u + packed[1]) * 1000u + packed[0];
 		}
 
 		public int GetKekka(int myGakki)
 		{
-			uint num = _Hyoka[myGakki, 1];
-			uint num2 = 0u;
+			uint kekka = _Hyoka[myGakki, 1];
+			uint sum = 0u;
 			for (int i = 0; i < 3; i++)
 			{
-				num2 += num % 1000u;
-				num /= 1000u;
+				sum += kekka % 1000u;
+				kekka /= 1000u;
 			}
-			return Convert.ToInt32(num2);
+			return Convert.ToInt32(sum);
 		}
 
 		public int GetKekka(int myAb, int myGakki)
 		{
-			uint num = _Hyoka[myGakki, 1];
+			uint kekka = _Hyoka[myGakki, 1];
 			for (int i = 0; i < myAb; i++)
 			{
-				num /= 1000u;
+				kekka /= 1000u;
 			}
-			return Convert.ToInt32(num % 1000u);
+			return Convert.ToInt32(kekka % 1000u);
 		}
 
 		public void SetKekka(int myAb, int myGakki, int newKekka)
 		{
-			uint[] array = new uint[3];
+			uint[] kekka = new uint[3];
 			for (int i = 0; i < 3; i++)
 			{
 				if (i == myAb)
 				{
-					array[i] = Convert.ToUInt32(newKekka);
+					kekka[i] = Convert.ToUInt32(newKekka);
 				}
 				else
 				{
-					array[i] = Convert.ToUInt32(GetKekka(i, myGakki));
+					kekka[i] = Convert.ToUInt32(GetKekka(i, myGakki));
 				}
 			}
-			_Hyoka[myGakki, 1] = (array[2] * 1000u + array[1]) * 1000u + array[0];
+			_Hyoka[myGakki, 1] = (kekka[2] * 1000u + kekka[1]) * 1000u + kekka[0];
 		}
 
 		public int GetKanten(int myAb, int myGakki, int myKanten)
@@ -216,15 +216,15 @@ namespace BellaVia
 
 		public void SetKanten(int myAb, int myGakki, int myKanten, int newHyoka)
 		{
-			uint num = _Hyoka[myGakki, 2] / Convert.ToUInt32(Math.Pow(10.0, myAb * 3 + myKanten + 1));
-			uint num2 = _Hyoka[myGakki, 2] % Convert.ToUInt32(Math.Pow(10.0, myAb * 3 + myKanten));
+			uint kanten1 = _Hyoka[myGakki, 2] / Convert.ToUInt32(Math.Pow(10.0, myAb * 3 + myKanten + 1));
+			uint kanten2 = _Hyoka[myGakki, 2] % Convert.ToUInt32(Math.Pow(10.0, myAb * 3 + myKanten));
 			if (Sentaku)
 			{
-				_Hyoka[myGakki, 2] = Convert.ToUInt32((num * 10u + newHyoka) * Math.Pow(10.0, myAb * 3 + myKanten)) + num2;
+				_Hyoka[myGakki, 2] = Convert.ToUInt32((kanten1 * 10u + newHyoka) * Math.Pow(10.0, myAb * 3 + myKanten)) + kanten2;
 			}
 			else
 			{
-				_Hyoka[myGakki, 2] = Convert.ToUInt32(num * 10u * Math.Pow(10.0, myAb * 3 + myKanten)) + num2;
+				_Hyoka[myGakki, 2] = Convert.ToUInt32(kanten1 * 10u * Math.Pow(10.0, myAb * 3 + myKanten)) + kanten2;
 			}
 		}
 	}

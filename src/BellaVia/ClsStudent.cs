@@ -42,14 +42,14 @@ namespace BellaVia
 
 		public void SetSex(int myBan, bool newBln)
 		{
-			uint num = _Select[myBan] / 10u;
+			uint d = _Select[myBan] / 10u;
 			if (newBln)
 			{
-				_Select[myBan] = num * 10u + 1;
+				_Select[myBan] = d * 10u + 1;
 			}
 			else
 			{
-				_Select[myBan] = num * 10u;
+				_Select[myBan] = d * 10u;
 			}
 		}
 
@@ -64,15 +64,15 @@ namespace BellaVia
 
 		public void SetView1(int myBan, bool newBln)
 		{
-			uint num = _Select[myBan] / 100u;
-			uint num2 = _Select[myBan] % 10u;
+			uint d1 = _Select[myBan] / 100u;
+			uint d2 = _Select[myBan] % 10u;
 			if (newBln)
 			{
-				_Select[myBan] = num * 100 + 10 + num2;
+				_Select[myBan] = d1 * 100 + 10 + d2;
 			}
 			else
 			{
-				_Select[myBan] = num * 100u + num2;
+				_Select[myBan] = d1 * 100u + d2;
 			}
 		}
 
@@ -87,15 +87,15 @@ namespace BellaVia
 
 		public void SetView2(int myBan, bool newBln)
 		{
-			uint num = _Select[myBan] / 1000u;
-			uint num2 = _Select[myBan] % 100u;
+			uint d1 = _Select[myBan] / 1000u;
+			uint d2 = _Select[myBan] % 100u;
 			if (newBln)
 			{
-				_Select[myBan] = num * 1000 + 100 + num2;
+				_Select[myBan] = d1 * 1000 + 100 + d2;
 			}
 			else
 			{
-				_Select[myBan] = num * 1000u + num2;
+				_Select[myBan] = d1 * 1000u + d2;
 			}
 		}
 	}
