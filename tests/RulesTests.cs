@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The rules under the jobs: each record packs several fields into one number, and must keep them apart.</summary>
+    /// <summary>The rules the documents rest on: each record packs several fields into one number, and must keep them apart.</summary>
     public class RulesTests
     {
         [Fact]
