@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Tests
@@ -36,8 +37,11 @@ namespace Tests
             var forms = Application.OpenForms.Cast<Form>().ToList();
             Seen.UnionWith(forms.Select(f => f.GetType().Name));
             Form top = forms.LastOrDefault(f => f.Visible);
-            if (top == null || !_answered.Add(top)) return;
+            if (top == null || _answered.Contains(top)) return;
             var controls = All(top).ToList();
+            // Mono's file dialog lists its folder on a thread that fails if the dialog is gone first: wait for it.
+            if (controls.Any(Listing)) return;
+            _answered.Add(top);
             Button ok;
             switch (top.GetType().Name)
             {
@@ -59,6 +63,15 @@ namespace Tests
             }
             // Pressed after this tick returns, so that a dialog the press opens is answered by a later tick.
             top.BeginInvoke((Action)ok.PerformClick);
+        }
+
+        static bool Listing(Control c)
+        {
+            if (c.GetType().Name != "MWFFileView") return false;
+            const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+            object vfs = c.GetType().GetField("vfs", Private).GetValue(c);
+            var worker = (System.Threading.Thread)vfs.GetType().GetField("worker", Private).GetValue(vfs);
+            return worker != null && worker.IsAlive;
         }
 
         public void Dispose()
