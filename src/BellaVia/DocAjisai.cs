@@ -140,7 +140,7 @@ namespace BellaVia // 写楽/◇Document
                             }
                         }
                     }
-                    catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is SerializationException || ex is InvalidCastException)
+                    catch (Exception ex) when (DocBinder.IsUnreadable(ex))
                     {
                         // 壊れたファイル、形式の違うファイル
                         MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

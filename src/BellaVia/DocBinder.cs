@@ -1,5 +1,6 @@
 using System;
 using System.Drawing.Printing;
+using System.IO;
 using System.Runtime.Serialization;
 
 namespace BellaVia
@@ -15,6 +16,12 @@ namespace BellaVia
                 return myType;
             }
             throw new SerializationException(typeName + " はファイルに書かれる型ではありません");
+        }
+
+        // 壊れたファイル、形式の違うファイルを読んだときの例外か
+        internal static bool IsUnreadable(Exception ex)
+        {
+            return ex is IOException || ex is InvalidDataException || ex is SerializationException || ex is InvalidCastException;
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace BellaVia
@@ -103,7 +102,7 @@ namespace BellaVia
                             }
                         }
                     }
-                    catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is SerializationException || ex is InvalidCastException)
+                    catch (Exception ex) when (DocBinder.IsUnreadable(ex))
                     {
                         //壊れたファイル、形式の違うファイル
                         MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

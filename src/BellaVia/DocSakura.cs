@@ -106,7 +106,7 @@ namespace BellaVia
                         }
                     }
                 }
-                catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is System.Runtime.Serialization.SerializationException || ex is InvalidCastException)
+                catch (Exception ex) when (DocBinder.IsUnreadable(ex))
                 {
                     //壊れたファイル、形式の違うファイル
                     MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

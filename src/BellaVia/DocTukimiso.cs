@@ -578,7 +578,7 @@ namespace BellaVia
                         }
                     }
                 }
-                catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is SerializationException || ex is InvalidCastException)
+                catch (Exception ex) when (DocBinder.IsUnreadable(ex))
                 {
                     MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     this.OnFileYomitori(myFileName, false);
@@ -648,7 +648,7 @@ namespace BellaVia
                         frmPass.Dispose();
                     }
                 }
-                catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is SerializationException || ex is InvalidCastException)
+                catch (Exception ex) when (DocBinder.IsUnreadable(ex))
                 {
                     MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     this.OnFileYomitori(myFileName, false);
@@ -788,7 +788,7 @@ namespace BellaVia
                             }
                         }
                     }
-                    catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is SerializationException || ex is InvalidCastException)
+                    catch (Exception ex) when (DocBinder.IsUnreadable(ex))
                     {
                         MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
@@ -903,7 +903,7 @@ namespace BellaVia
                             }
                         }
                     }
-                    catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is SerializationException || ex is InvalidCastException)
+                    catch (Exception ex) when (DocBinder.IsUnreadable(ex))
                     {
                         MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }

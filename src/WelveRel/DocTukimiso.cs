@@ -131,7 +131,7 @@ namespace WelveRel {
 
                }
             }
-            catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is SerializationException || ex is InvalidCastException) {
+            catch (Exception ex) when (BellaVia.DocBinder.IsUnreadable(ex)) {
                // 壊れたファイル、形式の違うファイル
                MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー",
                   MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
