@@ -224,7 +224,7 @@ namespace BellaVia
         private ClsShinro _CShinro;
         private int _Kumi = 0;
         private int[] _Margin = { 10, 10, 20, 10 };
-        private System.Drawing.Printing.PaperSize _PaperSize = new System.Drawing.Printing.PaperSize("CustomA4", 210, 297);
+        private System.Drawing.Printing.PaperSize _PaperSize = new System.Drawing.Printing.PaperSize("CustomA4", 827, 1169);
 
         /// <summary>
         /// クラス初期化

@@ -40,7 +40,7 @@ namespace BellaVia
             }
             if (this._PaperSize == null || this._PaperSize.Kind != System.Drawing.Printing.PaperKind.A4)
             {
-                this._PaperSize = new System.Drawing.Printing.PaperSize("CustomA4", 210, 297);
+                this._PaperSize = new System.Drawing.Printing.PaperSize("CustomA4", 827, 1169);
             }
 
             myDoc.Dispose();

@@ -21,7 +21,7 @@ namespace BellaVia
         private BellaVia.ClsSogoJikan[] _CSogo = new BellaVia.ClsSogoJikan[_MaxKumi];
         private BellaVia.ClsStudent[] _CStudent = new ClsStudent[_MaxKumi];
         private int[] _Margin = new Int32[] { 10, 10, 20, 10};
-        private PaperSize _PaperSize = new PaperSize("CustomA4", 210, 297);
+        private PaperSize _PaperSize = new PaperSize("CustomA4", 827, 1169);
 
         /// <summary>新規月見草生成・処理</summary>
         public DocTukimiso() : base()

@@ -24,7 +24,7 @@ namespace WelveRel {
       /// <summary>余白：上下左右</summary>
       private int[] _Margin = new int[] { 10, 10, 20, 10 };
       /// <summary>用紙サイズ</summary>
-      private PaperSize _PaperSize = new PaperSize("CustomA4", 210, 297);
+      private PaperSize _PaperSize = new PaperSize("CustomA4", 827, 1169);
       // =================================================
       public DocTukimiso() {
          // ============
