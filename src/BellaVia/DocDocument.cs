@@ -151,7 +151,8 @@ namespace BellaVia
             using (FileStream inFile = new FileStream(info1.FullName, FileMode.Open, FileAccess.Read))
             {
                 byte[] tmpbuff = new byte[inFile.Length];
-                inFile.Read(tmpbuff, 0, tmpbuff.Length);
+                int offset = 0, count;
+                while (offset < tmpbuff.Length && (count = inFile.Read(tmpbuff, offset, tmpbuff.Length - offset)) > 0) { offset += count; }
                 if (inFile != Stream.Null) { inFile.Close(); }
 
                 using (FileStream outFile = new FileStream(info2.FullName, FileMode.Create))

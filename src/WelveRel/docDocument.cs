@@ -165,7 +165,8 @@ namespace WelveRel
             using (FileStream stream1 = new FileStream(info1.FullName, FileMode.Open, FileAccess.Read))
             {
                 Byte[] bytes = new byte[stream1.Length];
-                stream1.Read(bytes, 0, bytes.Length);
+                int offset = 0, count;
+                while (offset < bytes.Length && (count = stream1.Read(bytes, offset, bytes.Length - offset)) > 0) { offset += count; }
                 if (stream1 != Stream.Null) { stream1.Close(); }
                 using (FileStream stream2 = new FileStream(info2.FullName, FileMode.Create))
                 {
