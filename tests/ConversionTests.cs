@@ -123,7 +123,9 @@ namespace Tests
             {
                 Assert.False(refused.OnFileOpenTukimiso6(path));
                 Assert.False(refused.OnFileOpenTukimiso6(Grade.Broken("b.gt6")));
-                Assert.Equal(new[] { "パスワードエラー", "ファイルエラー" }, d.Captions);
+                Assert.False(refused.OnFileOpenTukimiso6Select(path));
+                Assert.False(refused.OnFileOpenTukimiso6Select(Grade.Broken("c.gt6")));
+                Assert.Equal(new[] { "パスワードエラー", "ファイルエラー", "パスワードエラー", "ファイルエラー" }, d.Captions);
             }
             Assert.NotEqual("国語総合", refused.GetKamokuName(0, 0));
             Assert.False(Grade.ReadOnly(path));

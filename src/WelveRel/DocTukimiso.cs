@@ -171,49 +171,71 @@ namespace WelveRel {
             // 解凍してからDeserializeする
             FileInfo fi = new FileInfo(Path.GetTempFileName());
 
-            OnFileZipOpen(fi, new FileInfo(myFileName));
-            OnFileYomitori(myFileName, true);
+            try {
+               OnFileZipOpen(fi, new FileInfo(myFileName));
+               OnFileYomitori(myFileName, true);
 
-            using (Stream stream = File.OpenRead(fi.FullName)) {
-               IFormatter formatter = new BinaryFormatter { Binder = new BellaVia.DocBinder() };
-               _CGakunen = (clsGakunen)formatter.Deserialize(stream);
-               _CKyomu = (clsKyomu)formatter.Deserialize(stream);
-               _CShinro = (clsShinro)formatter.Deserialize(stream);
+               using (Stream stream = File.OpenRead(fi.FullName)) {
+                  // パスワードが一致するまではドキュメントに入れない
+                  IFormatter formatter = new BinaryFormatter { Binder = new BellaVia.DocBinder() };
+                  clsGakunen gakunen = (clsGakunen)formatter.Deserialize(stream);
+                  clsKyomu kyomu = (clsKyomu)formatter.Deserialize(stream);
+                  clsShinro shinro = (clsShinro)formatter.Deserialize(stream);
+                  clsKamoku[,] kamoku = new clsKamoku[11, 9];
+                  clsHomeRoom[] home = new clsHomeRoom[9];
+                  clsSogoJikan[] sogo = new clsSogoJikan[9];
 
-               for (int jj = 0; jj < 11; jj++) {
-                  for (int ii = 0; ii < 9; ii++) {
-                     _CKamoku[jj, ii] = (clsKamoku)formatter.Deserialize(stream);
+                  for (int jj = 0; jj < 11; jj++) {
+                     for (int ii = 0; ii < 9; ii++) {
+                        kamoku[jj, ii] = (clsKamoku)formatter.Deserialize(stream);
+                     }
                   }
-               }
-               for (int ii = 0; ii < 9; ii++) {
-                  _CHome[ii] = (clsHomeRoom)formatter.Deserialize(stream);
-                  _CSogo[ii] = (clsSogoJikan)formatter.Deserialize(stream);
-               }
-               _CStudent = (clsStudent[])formatter.Deserialize(stream);
-               _Margin = (int[])formatter.Deserialize(stream);
-               _PaperSize = (PaperSize)formatter.Deserialize(stream);
+                  for (int ii = 0; ii < 9; ii++) {
+                     home[ii] = (clsHomeRoom)formatter.Deserialize(stream);
+                     sogo[ii] = (clsSogoJikan)formatter.Deserialize(stream);
+                  }
+                  clsStudent[] student = (clsStudent[])formatter.Deserialize(stream);
+                  int[] margin = (int[])formatter.Deserialize(stream);
+                  PaperSize paperSize = (PaperSize)formatter.Deserialize(stream);
 
-               // ===============================
-               // パスワード
-               frmPass fp = new frmPass();
-               fp.ShowDialog();
+                  // ===============================
+                  // パスワード
+                  frmPass fp = new frmPass();
+                  fp.ShowDialog();
 
-               if (_CGakunen.PassSchool == fp.school & _CGakunen.PassWord == fp.pass) {
-                  flag = true;
+                  if (gakunen.PassSchool == fp.school & gakunen.PassWord == fp.pass) {
+                     _CGakunen = gakunen;
+                     _CKyomu = kyomu;
+                     _CShinro = shinro;
+                     _CKamoku = kamoku;
+                     _CHome = home;
+                     _CSogo = sogo;
+                     _CStudent = student;
+                     _Margin = margin;
+                     _PaperSize = paperSize;
+                     flag = true;
+                  }
+                  else {
+                     MessageBox.Show("パスワードが違います", "パスワードエラー",
+                        MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                  }
+
+                  OnFileYomitori(myFileName, false);
+                  fp.Dispose();
+
                }
-               else {
-                  MessageBox.Show("パスワードが違います", "パスワードエラー",
-                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
-               }
-
-               OnFileYomitori(myFileName, false);
-               fp.Dispose();
-
             }
+            catch (Exception ex) when (BellaVia.DocBinder.IsUnreadable(ex)) {
+               // 壊れたファイル、形式の違うファイル
+               MessageBox.Show("このファイルは読めませんでした。\r\n<`～´>", "ファイルエラー",
+                  MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+               OnFileYomitori(myFileName, false);
+            }
+            finally {
+               fi.Delete();
 
-            fi.Delete();
-
-            System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+               System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+            }
          }
          else {
             MessageBox.Show(myFileName +
